@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.IO;
+using System;
+
+/// <summary>
+/// Scene entry point: finds the controls, lays out the buttons, then asks Android for the current
+/// folder.
+/// </summary>
+public class FileInit : FileSearch
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+        // 基础
+        onStart();
+        //画出footer按钮位置
+        FileChooseUtil.createButton();
+        //文件初始化化 搜索
+        CallAndroidGetFiles(Global.currentPath);
+
+        SpeechCallAndroid.AndroidJudgeNetState();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        // Polls every frame for thumbnails that were still missing when their tile was made, and
+        // swaps them in once the file exists.
+        for (int i = 0; i < FileChooseUtil.gameObjectsAll.Count; i++)
+        {
+            UITexture movieItemUITexture = FileChooseUtil.gameObjectsItemUITexture[i] as UITexture;
+            Texture texture31 = movieItemUITexture.mainTexture;
+            //取到图片这个对象的文件夹绝对路径 替换掉自己的texture 
+            if (movieItemUITexture.mainTexture.name.Equals("default"))
+            {
+                String itemName = movieItemUITexture.name;
+                String relativelyUrl = itemName.Replace("file://", string.Empty);
+
+                if (File.Exists(relativelyUrl))
+                {
+                    WWW www = new WWW(itemName);
+                    if (www.bytes.Length != 0)
+                    {
+                        Texture2D texture10 = new Texture2D(0, 0);
+                        texture10.LoadImage(www.bytes);
+                        movieItemUITexture.mainTexture = texture10;
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,352 @@
+using UnityEngine;
+using System.Threading;
+
+/// <summary>
+/// Each Click logs an analytics event, swaps the sprite, asks Android for the network state, then
+/// waits briefly before reading SpeechTagUtil.netState.
+/// </summary>
+public class ClickBeginSpeechButton : SpeechFunction {
+	
+	public override void Enter() {
+		Speech.beginSpeechButtonSprite.spriteName = "SelectBeginSpeech";
+	}
+	
+	public override void Click() {
+		Umeng.Analytics.Event("FeedBack_ClickBeginSpeechButton_ID");
+		Speech.beginSpeechButtonSprite.spriteName = "PressBeginSpeech";
+		SpeechCallAndroid.AndroidJudgeNetState();
+		// The wait blocks the main thread; netState is read right after it.
+		Thread.Sleep(160);
+		
+		BeginClickSpeechExcute();
+	}
+
+	public override void Exit() {
+		Speech.beginSpeechButtonSprite.spriteName = "NormalBeginSpeech";
+	}
+
+
+	public void BeginClickSpeechExcute() {
+		if (SpeechTagUtil.netState) {
+			SpeechControlUI.ClickBeginSpeechUI(false);
+			SpeechControlUI.ListeningUI(true);
+			SpeechCallAndroid.AndroidStartRecognizer();
+		}
+		else {
+			Speech.netLabel.transform.localScale = new Vector3(1, 1, 1);
+			
+			// Blocks the main thread 1.6 s while the no-network label is up, then hides it.
+			Thread.Sleep(1600);
+			HideNetState();
+		}
+	}
+
+	public void HideNetState() {
+		Speech.netLabel.transform.localScale = new Vector3(0, 0, 0);
+	}
+}
+
+
+public class ClickContinueSpeechTwoButton : SpeechFunction {
+	
+	public override void Enter() {
+		Speech.clickContinueSpeechTwoSprite.spriteName = "SelectContinueSpeech";
+	}
+	
+	public override void Click() {
+		Umeng.Analytics.Event("FeedBack_ClickContinueSpeechTwoButton_ID");
+		Speech.clickContinueSpeechTwoSprite.spriteName = "PressContinueSpeech";
+		SpeechCallAndroid.AndroidJudgeNetState();
+		Thread.Sleep(160);
+		ContinueSpeechTwoButtonExcute();
+	}
+
+	public override void Exit() {
+		Speech.clickContinueSpeechTwoSprite.spriteName = "NormalContinueSpeech";
+	}
+
+
+	public void ContinueSpeechTwoButtonExcute() {
+		if (SpeechTagUtil.netState) {
+			Speech.feedBackLabel.transform.localScale = new Vector3(1, 1, 1);
+			Speech.fullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+			// The total-count label is shown only when some text has already been recognized.
+			if (Speech.feedBackText.text.Length > 0) {
+				Speech.allFullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+			}
+			
+			SpeechControlUI.SuccessRecognizerUI(false);
+			SpeechControlUI.ListeningUI(true);
+			SpeechCallAndroid.AndroidStartRecognizer();
+		}
+		else {
+			Speech.promptContinueLabel.transform.localScale = new Vector3(1, 1, 1);
+			
+			Speech.feedBackLabel.transform.localScale = new Vector3(0, 0, 0);
+			Speech.fullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+			Speech.allFullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+			
+			// Blocks the main thread 1.6 s with the feedback text hidden, then restores it.
+			Thread.Sleep(1600);
+			HidePrompt();
+		}
+	}
+
+	public void HidePrompt() {
+		Speech.promptContinueLabel.transform.localScale = new Vector3(0, 0, 0);
+		Speech.feedBackLabel.transform.localScale = new Vector3(1, 1, 1);
+		Speech.fullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+		// The total-count label comes back only if there is text.
+		if (SpeechTagUtil.count != 0) {
+			Speech.allFullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+		}
+	}
+}
+
+
+public class ClickSendButton : SpeechFunction {
+	
+	public override void Enter() {
+		// While the text is empty, hover, click and exit do nothing, so empty feedback is never
+		// sent.
+		if (!SpeechTagUtil.isNullCount) {
+			Speech.clickSendSprite.spriteName = "SelectSend";
+		}
+		else {
+			return;
+		}
+	}
+	
+	public override void Click() {
+		if (!SpeechTagUtil.isNullCount) {
+			Umeng.Analytics.Event("FeedBack_ClickSendButton_ID");
+			Speech.clickSendSprite.spriteName = "PressSend";
+
+			// Marks this as a normal send, as opposed to fullSendTag for the full-count send.
+			SpeechTagUtil.sendTag = true;
+			SpeechCallAndroid.AndroidSendFeedBack(SpeechTagUtil.feedBackString);
+		}
+	}
+	
+	public override void Exit() {
+		if (!SpeechTagUtil.isNullCount) {
+			Speech.clickSendSprite.spriteName = "NormalSend";
+		}
+	}
+}
+
+
+public class ClickContinueSpeechButton : SpeechFunction {
+	
+	public override void Enter() {
+		Speech.clickContinueSpeechSprite.spriteName = "SelectContinueSpeech";
+	}
+	
+	public override void Click() {
+		Umeng.Analytics.Event("FeedBack_ClickContinueSpeechButton_ID");
+		Speech.clickContinueSpeechSprite.spriteName = "PressContinueSpeech";
+		SpeechCallAndroid.AndroidJudgeNetState();
+		// Waits 360 ms here, longer than the 160 ms used by the other buttons.
+		Thread.Sleep(360);
+		ContinueSpeechExcute();
+	}
+
+	public override void Exit() {
+		Speech.clickContinueSpeechSprite.spriteName = "NormalContinueSpeech";
+	}
+
+
+	public void ContinueSpeechExcute() {
+		if (SpeechTagUtil.netState) {
+
+			SpeechControlUI.FailedRecognizerUI(false);
+			Speech.feedBackLabel.transform.localScale = new Vector3(1, 1, 1);
+			Speech.fullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+			if (Speech.feedBackText.text.Length > 0) {
+				Speech.allFullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+			}
+			SpeechControlUI.ListeningUI(true);
+			SpeechCallAndroid.AndroidStartRecognizer();
+		}
+		else {
+			Speech.continueNetLabel.transform.localScale = new Vector3(1, 1, 1);
+			Thread.Sleep(160);
+			HideContinueNetLabel();
+		}
+	}
+
+
+	public void HideContinueNetLabel() {
+		Speech.continueNetLabel.transform.localScale = new Vector3(0, 0, 0);
+	}
+}
+
+
+public class ClickSayAgainButton : SpeechFunction {
+	
+	public override void Enter() {
+		Speech.clickSayAgainSprite.spriteName = "SelectSayAgain";
+	}
+	
+	public override void Click() {
+		Umeng.Analytics.Event("FeedBack_ClickSayAgainButton_ID");
+		Speech.clickSayAgainSprite.spriteName = "PressSayAgain";
+		SpeechCallAndroid.AndroidJudgeNetState();
+		Thread.Sleep(160);
+		SayAgainExcute();
+	}
+
+	public override void Exit() {
+		Speech.clickSayAgainSprite.spriteName = "NormalSayAgain";
+	}
+
+	public void SayAgainExcute() {
+		if (SpeechTagUtil.netState) {
+			// Removes only the first occurrence of the last recognized part; if it is absent, the
+			// text is unchanged. Example: "ab cd ab" less "ab" gives " cd ab".
+			if (SpeechTagUtil.feedBackString.Contains(SpeechTagUtil.partOfString)) {
+				int index = SpeechTagUtil.feedBackString.IndexOf(SpeechTagUtil.partOfString);
+				SpeechTagUtil.feedBackString = SpeechTagUtil.feedBackString 
+					.Remove(index, SpeechTagUtil.partOfString.Length);
+			}
+			// The count is recomputed from the edited text before anything is shown.
+			SpeechTagUtil.count = SpeechTagUtil.feedBackString.Length;
+			Speech.feedBackText.text = SpeechTagUtil.feedBackString;
+			// With the text empty, both count labels are hidden and tag1/tag2 are reset as on a
+			// clear.
+			if (SpeechTagUtil.count == 0) {
+				Speech.fullCountUILabel.text = string.Empty;
+				Speech.fullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+				Speech.allFullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+				SpeechTagUtil.tag1 = true;
+				SpeechTagUtil.tag2 = true;
+			}
+			else {
+				// Shows the count followed by a slash, e.g. "12/", before the total label.
+				Speech.fullCountUILabel.text = SpeechTagUtil.count + "/";
+				Speech.allFullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+			}
+			
+			SpeechControlUI.SuccessRecognizerUI(false);
+			SpeechControlUI.ListeningUI(true);
+			SpeechCallAndroid.AndroidStartRecognizer();
+		}
+		else {
+			Speech.promptContinueLabel.transform.localScale = new Vector3(1, 1, 1);
+			
+			Speech.feedBackLabel.transform.localScale = new Vector3(0, 0, 0);
+			Speech.fullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+			Speech.allFullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+			
+			Thread.Sleep(160);
+			HidePrompt();
+			
+		}
+	}
+
+	public void HidePrompt() {
+		Speech.promptContinueLabel.transform.localScale = new Vector3(0, 0, 0);
+		Speech.feedBackLabel.transform.localScale = new Vector3(1, 1, 1);
+		Speech.fullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+		if (SpeechTagUtil.count != 0) {
+			Speech.allFullCountLabel.transform.localScale = new Vector3(1, 1, 1);
+		}
+	}
+}
+
+
+public class ClickEmptyButton : SpeechFunction {
+	
+	public override void Enter() {
+		Speech.clickEmptySprite.spriteName = "SelectEmpty";
+	}
+	
+	public override void Click() {
+		Umeng.Analytics.Event("FeedBack_ClickEmptyButton_ID");
+		Speech.clickEmptySprite.spriteName = "PressEmpty";
+		// Clears both strings and every count display; isNullCount then turns the send button off.
+		Speech.InitFeedBackString();
+		Speech.InitPartOfString();
+		Speech.feedBackText.text = string.Empty;
+		Speech.fullCountUILabel.text = string.Empty;
+		Speech.fullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+		Speech.allFullCountLabel.transform.localScale = new Vector3(0, 0, 0);
+		SpeechTagUtil.count = 0;
+		SpeechTagUtil.tag1 = true;
+		SpeechTagUtil.tag2 = true;
+		SpeechTagUtil.isNullCount = true;
+		Speech.clickEmptySprite.spriteName = "NormalEmpty";
+	}
+
+	public override void Exit() {
+		Speech.clickEmptySprite.spriteName = "NormalEmpty";
+	}
+}
+
+
+/// <summary>
+/// Back button: stops recognition unless nothing has been started, resets all flags and the UI to
+/// the start state, and restores the camera's layer mask.
+/// </summary>
+public class ReturnStart : SpeechFunction {
+	
+	public override void Enter() {
+		Speech.returnStartSprite.spriteName = "file_choose_back_enter";
+		Speech.returnStart.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+	}
+	
+	public override void Click() {
+		Umeng.Analytics.Event("FeedBack_ReturnStart_ID");
+		Speech.returnStartSprite.spriteName = "file_choose_left_press";
+
+		// isFirstClick is true before any recognition, so stop is not called then.
+		if (!SpeechTagUtil.isFirstClick) {
+			SpeechCallAndroid.AndroidStopRecognizer();
+		}
+
+		Speech.InitFeedBackString();
+		Speech.InitPartOfString();
+		SpeechControlUI.SuccessRecognizerUI(false);
+		SpeechControlUI.FailedRecognizerUI(false);
+		SpeechControlUI.ClickBeginSpeechUI(true);
+		SpeechControlUI.FullCountUI(false);
+		// ListeningUI(false) runs after the start UI is shown, so the volume state is reset last.
+		SpeechControlUI.ListeningUI(false);
+		SpeechTagUtil.tag1 = true;
+		SpeechTagUtil.tag2 = true;
+		SpeechTagUtil.isTrueEnd = true;
+		SpeechTagUtil.sendTag = false;
+		SpeechTagUtil.fullSendTag = false;
+		SpeechTagUtil.count = 0;
+		SpeechTagUtil.countFull = false;
+		SpeechTagUtil.isFirstClick = true;
+		// Layer mask value kept as it stands.
+		Speech.camera.GetComponent<Camera>().cullingMask = 1591;
+	}
+	
+	public override void Exit() {
+		Speech.returnStartSprite.spriteName = "file_choose_back_exit";
+		Speech.returnStart.transform.localScale = new Vector3(1, 1, 1);
+	}
+}
+
+
+public class ClickFullSendButton : SpeechFunction {
+	
+	public override void Enter() {
+		Speech.fullSendSprite.spriteName = "SelectSend";
+	}
+	
+	public override void Click() {
+		Umeng.Analytics.Event("FeedBack_ClickFullSendButton_ID");
+		Speech.fullSendSprite.spriteName = "PressSend";
+		
+		// Sends the whole text regardless of isNullCount.
+		SpeechTagUtil.fullSendTag = true;
+		SpeechCallAndroid.AndroidSendFeedBack(SpeechTagUtil.feedBackString);
+	}
+	
+	public override void Exit() {
+		Speech.fullSendSprite.spriteName = "NormalSend";
+	}
+}
