@@ -1,0 +1,75 @@
+// Replacement for the app's Android (Java) side, which is not in the repository: each class stands
+// under its Java name, with the members the scripts call. The host sets what a phone would know
+// (the storage root, the video another app handed in, the channel id).
+using System.Globalization;
+
+namespace android.os
+{
+    public class Environment
+    {
+        /// <summary>The storage root (the start's first argument).</summary>
+        public static string externalStorage = "/";
+
+        public static java.io.File getExternalStorageDirectory() { return new java.io.File(externalStorage); }
+    }
+}
+
+namespace java.io
+{
+    public class File
+    {
+        private readonly string path;
+        public File(string path) { this.path = path; }
+        public string getPath() { return path; }
+    }
+}
+
+namespace com.unity3d.player
+{
+    public class UnityPlayer
+    {
+        public static object currentActivity = new object();
+
+        /// <summary>Delivers a message to the scripts of the named object.</summary>
+        public static void UnitySendMessage(string gameObjectName, string methodName, string message)
+        {
+            UnityEngine.GameObject go = UnityEngine.GameObject.Find(gameObjectName);
+            if (go != null) go.SendMessage(methodName, message);
+        }
+    }
+}
+
+namespace com.miritra.rgbvr.activities
+{
+    public class StartActivity
+    {
+        /// <summary>The video another app handed in (the start's second argument), or null.</summary>
+        public static string filePath;
+
+        public static string getFilePath() { return filePath; }
+
+        public static string setFilePath()
+        {
+            filePath = null;
+            return filePath;
+        }
+    }
+}
+
+namespace com.miritra.rgbvr
+{
+    public partial class UnityCallAndroid
+    {
+        /// <summary>The distribution channel (a setting).</summary>
+        public static string channelId = "local";
+
+        /// <summary>Two letters of the machine's UI language; English where none is set, as Java's default locale.</summary>
+        public string getLanguage()
+        {
+            string language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+            return language == "iv" ? "en" : language;
+        }
+
+        public string getChannelId() { return channelId; }
+    }
+}

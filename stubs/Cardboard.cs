@@ -1,0 +1,122 @@
+// Stand-in for the headset SDK (a device): no sensors or lenses. The head pose, the gazed object
+// and the trigger come from the host's typed commands. Each frame it tests the gaze ray and, like
+// the SDK's gaze input module, sends pointer exit / enter (and click on the trigger) to the
+// handlers on the gazed object and its parents.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class Cardboard
+{
+    private static Cardboard sdk;
+
+    public static Cardboard SDK
+    {
+        get
+        {
+            if (sdk == null)
+            {
+                sdk = new Cardboard();
+                Engine.BeforeFrame += sdk.Tick;
+            }
+            return sdk;
+        }
+    }
+
+    public bool EnableSettingsButton = true;
+    /// <summary>True for the frame in which the headset trigger was pressed.</summary>
+    public bool Triggered;
+
+    /// <summary>What the user looks at (host: look).</summary>
+    public GameObject gazed;
+    /// <summary>The head pose from the device (host: turn).</summary>
+    public Quaternion headRotation = Quaternion.identity;
+    private bool pendingClick;
+    private GameObject hovered;
+
+    public void Recenter()
+    {
+        headRotation = Quaternion.identity;
+    }
+
+    public void PressTrigger() { pendingClick = true; }
+
+    private void Tick()
+    {
+        Triggered = pendingClick;
+        pendingClick = false;
+        CardboardHead head = null;
+        foreach (GameObject go in Engine.Objects)
+            if (head == null && go.activeInHierarchy) head = go.GetComponent<CardboardHead>();
+        if (head != null)
+        {
+            foreach (Transform t in Descendants(head.transform)) t.rotation = headRotation;
+        }
+        RaycastHit hit;
+        GameObject now = head != null && Physics.Raycast(head.Gaze, out hit) ? hit.collider.gameObject : null;
+        if (now != hovered)
+        {
+            GameObject old = hovered;
+            hovered = now;
+            List<GameObject> oldChain = Chain(old), newChain = Chain(now);
+            foreach (GameObject go in oldChain)
+                if (!newChain.Contains(go)) Send<IPointerExitHandler>(go, h => h.OnPointerExit(new PointerEventData()));
+            foreach (GameObject go in newChain)
+                if (!oldChain.Contains(go)) Send<IPointerEnterHandler>(go, h => h.OnPointerEnter(new PointerEventData()));
+        }
+        if (Triggered && now != null)
+        {
+            foreach (GameObject go in Chain(now))
+            {
+                if (go.GetComponent<IPointerClickHandler>() == null) continue;
+                Send<IPointerClickHandler>(go, h => h.OnPointerClick(new PointerEventData()));
+                break;
+            }
+        }
+    }
+
+    private static IEnumerable<Transform> Descendants(Transform t)
+    {
+        yield return t;
+        foreach (GameObject go in Engine.Objects)
+            if (go.transform.parent == t) foreach (Transform d in Descendants(go.transform)) yield return d;
+    }
+
+    private static List<GameObject> Chain(GameObject go)
+    {
+        List<GameObject> list = new List<GameObject>();
+        for (Transform t = go == null ? null : go.transform; t != null; t = t.parent) list.Add(t.gameObject);
+        return list;
+    }
+
+    private static void Send<T>(GameObject go, System.Action<T> call) where T : class
+    {
+        if (go == null || go.destroyed) return;
+        foreach (Component c in go.components.ToArray())
+            if (c is T && !c.destroyed) call(c as T);
+    }
+}
+
+public class CardboardHead : MonoBehaviour
+{
+    /// <summary>The ray from the head along its view, aimed at what the user looks at.</summary>
+    public Ray Gaze
+    {
+        get
+        {
+            Ray ray = new Ray(transform.position, transform.rotation * Vector3.forward);
+            ray.target = Cardboard.SDK.gazed;
+            return ray;
+        }
+    }
+}
+
+public class StereoController : MonoBehaviour
+{
+    public CardboardHead Head;
+}
+
+public class CardboardEye : MonoBehaviour
+{
+    public int toggleCullingMask;
+}

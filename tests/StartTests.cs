@@ -1,0 +1,27 @@
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void WithoutAHandedInVideoLoadingShowsProgressThenOpensTheFileList()
+    {
+        Host host = new Host("a.mp4");
+        string output = host.Run(null, "show", "wait 0.1", "show", "wait 1");
+        Assert.StartsWith("scene Loading", output);
+        Assert.Contains("Canvas/Text text=\"Loading...0%\"", output);
+        Assert.Contains("Canvas/Text text=\"Loading...50%\"", output);
+        Assert.Contains("scene FileChoose", output);
+        Assert.DoesNotContain("scene Cinema", output);
+        Assert.DoesNotContain("error", output);
+    }
+
+    [Fact]
+    public void AHandedInVideoOpensThePlayer()
+    {
+        Host host = new Host("clip.mp4");
+        string output = host.Run("clip.mp4", "wait 1");
+        Assert.Contains("scene Cinema", output);
+        Assert.DoesNotContain("scene FileChoose", output);
+        Assert.DoesNotContain("error", output);
+    }
+}
