@@ -52,8 +52,11 @@ public class Cardboard
         {
             foreach (Transform t in Descendants(head.transform)) t.rotation = headRotation;
         }
+        // Like the event system's ray caster, only objects on the main camera's layers take the gaze.
         RaycastHit hit;
+        Camera camera = Camera.main;
         GameObject now = head != null && Physics.Raycast(head.Gaze, out hit) ? hit.collider.gameObject : null;
+        if (now != null && camera != null && (camera.cullingMask & (1 << now.layer)) == 0) now = null;
         if (now != hovered)
         {
             GameObject old = hovered;
