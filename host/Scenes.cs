@@ -14,7 +14,9 @@ static partial class Scenes
     {
         Build.Begin();
         Build.Add<UnityEngine.UI.Text>("Canvas/Text");
-        Build.Add<global::Loading>("Loading");
+        // The script's object is kept across the load, so it is not named like an object a later
+        // scene looks up.
+        Build.Add<global::Loading>("SceneLoader");
     }
 
     static partial void RegisterFileChoose();

@@ -395,6 +395,13 @@ namespace UnityEngine
         }
 
         public static void print(object message) { Debug.Log(message); }
+
+        internal override Component Copy()
+        {
+            MonoBehaviour copy = (MonoBehaviour)base.Copy();
+            copy.awoken = copy.started = false;
+            return copy;
+        }
     }
 
     public class YieldInstruction { }
