@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -95,6 +96,8 @@ static partial class Program
         else
             x = float.NaN;
         GameObject target = GameObject.Find(rest);
+        // Tiles are named after their files' paths: a visible object whose path ends so.
+        if (target == null) target = Engine.Objects.FirstOrDefault(go => go.IsVisible() && Engine.PathOf(go).EndsWith(rest));
         if (target == null) Console.WriteLine("no object " + rest);
         Cardboard.SDK.gazed = target;
         GameObject pointer = GameObject.Find("GazePointer");

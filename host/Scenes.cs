@@ -14,7 +14,7 @@ static partial class Scenes
     {
         Build.Begin();
         Build.Add<UnityEngine.UI.Text>("Canvas/Text");
-        Build.Add<global::Loading>("Loading");
+        Build.Add<global::Loading>("Loader");
     }
 
     static partial void RegisterFileChoose();

@@ -19,7 +19,8 @@ namespace java.io
     public class File
     {
         private readonly string path;
-        public File(string path) { this.path = path; }
+        /// <summary>Like Java's File, drops trailing separators.</summary>
+        public File(string path) { this.path = path.Length > 1 ? path.TrimEnd('/') : path; }
         public string getPath() { return path; }
     }
 }
