@@ -255,9 +255,11 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>Calls the method on each script; like the engine, a receiver may take no argument.</summary>
         public void SendMessage(string method, object value)
         {
-            foreach (Component c in components.ToArray()) Engine.SendTo(c, method, value);
+            foreach (Component c in components.ToArray())
+                if (Engine.FindMethod(c.GetType(), method, 1) != null) Engine.SendTo(c, method, value); else Engine.SendTo(c, method);
         }
 
         /// <summary>Finds an active object by name, or by an "a/b/c" path of names up its parents.</summary>
