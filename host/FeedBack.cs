@@ -1,6 +1,6 @@
 // The feedback screen's part of the FileChoose scene: every object Speech looks up, on the FeedBack
 // layer (hidden by the list view's camera mask), a Speech script on each button with the gaze wired
-// to its Enter/Exit, and the object whose Speech receives the Android side's messages.
+// to its Enter/Exit, and on the root, the Speech that receives the Android side's messages.
 using UnityEngine;
 
 static partial class Scenes
@@ -29,7 +29,7 @@ static partial class Scenes
             Speech speech = Build.Add<Speech>(path);
             Build.Gaze(path, speech.Enter, speech.Exit);
         }
-        Build.Add<Speech>(root + com.miritra.xf.XunfeiActivity.Receiver);
+        Build.Add<Speech>(com.miritra.rgbvr.UnityCallAndroid.speechReceiver);
         int layer = LayerMask.NameToLayer("FeedBack");
         foreach (GameObject go in Engine.Objects)
             if ((Engine.PathOf(go) + "/").StartsWith(root)) go.layer = layer;

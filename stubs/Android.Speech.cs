@@ -1,8 +1,8 @@
 // Replacement for the app's Android side of voice feedback (not in the repository): the speech
 // recognizer, a device fed by what the user says through the host (say), and the feedback service,
-// which answers from the device's network state (host: net on|off) and keeps each text it sends in
-// a file under the persistent data folder. Both answer through UnityPlayer.UnitySendMessage to the
-// object whose Speech script receives their messages.
+// which answers from the device's network state (stubs/Android.Network.cs; host: net on|off) and
+// keeps each text it sends in a file under the persistent data folder. Both answer through
+// UnityPlayer.UnitySendMessage to the object whose Speech script receives the Android side's messages.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -12,8 +12,6 @@ namespace com.miritra.xf
 {
     public class XunfeiActivity
     {
-        /// <summary>The object whose Speech script receives the recognizer's and the service's messages.</summary>
-        public const string Receiver = "SpeechReceiver";
         /// <summary>Zero volume readings that end an utterance (the pause after speech).</summary>
         public const int Silence = 10;
 
@@ -71,7 +69,7 @@ namespace com.miritra.xf
         {
             if (pending.Count == 0) return;
             string[] message = pending.Dequeue();
-            UnityPlayer.UnitySendMessage(Receiver, message[0], message[1]);
+            UnityPlayer.UnitySendMessage(rgbvr.UnityCallAndroid.speechReceiver, message[0], message[1]);
         }
     }
 }
@@ -80,24 +78,16 @@ namespace com.miritra.rgbvr
 {
     public partial class UnityCallAndroid
     {
-        /// <summary>The device's network (host: net on|off).</summary>
-        public static bool networkConnected = true;
-
-        public static void isNetworkConnected(object context)
-        {
-            UnityPlayer.UnitySendMessage(xf.XunfeiActivity.Receiver, "NetState", networkConnected ? "true" : "false");
-        }
-
         /// <summary>Sends the feedback: kept, one a line, in feedback.txt under the persistent data folder.</summary>
         public static void postAdvice(string advice)
         {
             if (!networkConnected)
             {
-                UnityPlayer.UnitySendMessage(xf.XunfeiActivity.Receiver, "SendFailed", "no network");
+                UnityPlayer.UnitySendMessage(speechReceiver, "SendFailed", "no network");
                 return;
             }
             File.AppendAllText(Path.Combine(UnityEngine.Application.persistentDataPath, "feedback.txt"), advice + "\n");
-            UnityPlayer.UnitySendMessage(xf.XunfeiActivity.Receiver, "SendSuccess", "ok");
+            UnityPlayer.UnitySendMessage(speechReceiver, "SendSuccess", "ok");
         }
     }
 }
