@@ -25,7 +25,7 @@ namespace com.miritra.xf
 
         public static void init(object activity) { context = activity; }
 
-        /// <summary>Recognizes the language the phone is set to: Mandarin for Chinese, else English.</summary>
+        /// <summary>Sets the recognition language from the phone's: Mandarin for Chinese, else English.</summary>
         public static void judgeLanguage()
         {
             language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "zh" ? "zh_cn" : "en_us";
