@@ -101,7 +101,7 @@ static partial class Program
         if (pointer != null && target != null)
         {
             Vector3 p = target.transform.position;
-            pointer.transform.position = new Vector3(float.IsNaN(x) ? p.x : x, p.y, p.z);
+            Cardboard.SDK.movePointer = () => pointer.transform.position = new Vector3(float.IsNaN(x) ? p.x : x, p.y, p.z);
         }
     }
 

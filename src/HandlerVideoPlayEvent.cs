@@ -127,8 +127,9 @@ public class HandlerVideoPlayEvent : MonoBehaviour
         // isFirst is static and shared by every instance of this component. Only the first
         // instance whose Start runs finds the scene objects, loads the video and sets the layout
         // sprites. Hiding the panel, leaving for the file list or switching 360 mode sets it back
-        // to true, so the next Start does the whole setup again.
-        if (isFirst)
+        // to true, so the next Start does the whole setup again; so does a new scene, whose
+        // player is not the last scene's (the back key and the view-mode buttons leave it false).
+        if (isFirst || player == null)
         {
             isFirst = false;
 
@@ -140,6 +141,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             aroundTag = GameObject.Find("CardboardMain/Head/360Tag");
 
             findCtrlGameObj();
+            hideOrShowGuidView(isFirstLoginCinema);
 
             /******init the controller UI*******/     
             //init sound

@@ -31,6 +31,8 @@ public class Cardboard
     public GameObject gazed;
     /// <summary>The head pose from the device (host: turn).</summary>
     public Quaternion headRotation = Quaternion.identity;
+    /// <summary>Moves the gaze pointer (host: look); run after the old object's exit, before the new one's enter.</summary>
+    public System.Action movePointer;
     private bool pendingClick;
     private GameObject hovered;
 
@@ -64,9 +66,11 @@ public class Cardboard
             List<GameObject> oldChain = Chain(old), newChain = Chain(now);
             foreach (GameObject go in oldChain)
                 if (!newChain.Contains(go)) Send<IPointerExitHandler>(go, h => h.OnPointerExit(new PointerEventData()));
+            MovePointer();
             foreach (GameObject go in newChain)
                 if (!oldChain.Contains(go)) Send<IPointerEnterHandler>(go, h => h.OnPointerEnter(new PointerEventData()));
         }
+        MovePointer();
         if (Triggered && now != null)
         {
             foreach (GameObject go in Chain(now))
@@ -76,6 +80,13 @@ public class Cardboard
                 break;
             }
         }
+    }
+
+    private void MovePointer()
+    {
+        System.Action move = movePointer;
+        movePointer = null;
+        if (move != null) move();
     }
 
     private static IEnumerable<Transform> Descendants(Transform t)
