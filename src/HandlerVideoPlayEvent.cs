@@ -132,6 +132,10 @@ public class HandlerVideoPlayEvent : MonoBehaviour
         if (isFirst || player == null)
         {
             isFirst = false;
+            // A new scene starts with the panel hidden and the video playing, also when the back
+            // key or a view-mode button left the last scene with the panel shown or paused.
+            isShowCtr = false;
+            isPause = false;
 
             //find the main screen's left and right object
             screenL = GameObject.Find("ScreenL");
