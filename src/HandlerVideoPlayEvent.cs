@@ -127,10 +127,15 @@ public class HandlerVideoPlayEvent : MonoBehaviour
         // isFirst is static and shared by every instance of this component. Only the first
         // instance whose Start runs finds the scene objects, loads the video and sets the layout
         // sprites. Hiding the panel, leaving for the file list or switching 360 mode sets it back
-        // to true, so the next Start does the whole setup again.
-        if (isFirst)
+        // to true, so the next Start does the whole setup again; so does a new scene, whose
+        // player is not the last scene's (the back key and the view-mode buttons leave it false).
+        if (isFirst || player == null)
         {
             isFirst = false;
+            // A new scene starts with the panel hidden and the video playing, also when the back
+            // key or a view-mode button left the last scene with the panel shown or paused.
+            isShowCtr = false;
+            isPause = false;
 
             //find the main screen's left and right object
             screenL = GameObject.Find("ScreenL");
@@ -140,6 +145,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             aroundTag = GameObject.Find("CardboardMain/Head/360Tag");
 
             findCtrlGameObj();
+            hideOrShowGuidView(isFirstLoginCinema);
 
             /******init the controller UI*******/     
             //init sound
