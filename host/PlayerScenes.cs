@@ -105,9 +105,9 @@ static partial class Scenes
         Build.Label("UIRootSubtitle/Subtitle_Label").transform.localScale = new Vector3(10, 10, 10);
         if (!cinema) return;
 
-        // Cinema only: the model and its light, void mode's sphere and tags, the correction prompt,
+        // Cinema only: the cinema model and its light, void mode's sphere and tags, the correction prompt,
         // the first-time guide and the headset's parameter labels.
-        Build.Add<Renderer>("Cinema");
+        Build.Obj("Cinema");
         Build.Add<Light>("Dlight");
         At("Sphere", 0, 0, -30);
         At("ScreenLTag", 0, 0.5f, 9);
