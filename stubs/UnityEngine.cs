@@ -493,7 +493,11 @@ namespace UnityEngine
         public static string persistentDataPath = ".";
         internal static bool quit;
 
-        public static void Quit() { quit = true; Engine.Print("quit"); }
+        public static void Quit()
+        {
+            if (!quit) Engine.Print("quit");
+            quit = true;
+        }
 
         public static AsyncOperation LoadLevelAsync(string sceneName)
         {
