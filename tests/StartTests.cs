@@ -19,8 +19,10 @@ public class StartTests
     public void AHandedInVideoOpensThePlayer()
     {
         Host host = new Host("clip.mp4");
-        string output = host.Run("clip.mp4", "wait 1");
+        string output = host.Run("clip.mp4", "wait 1", "look Screen", "click", "show");
         Assert.Contains("scene Cinema", output);
+        // The player plays the handed-in path: its name label shows that file.
+        Assert.Contains("UIRootVideoNameLabel/Container/Label label=\"clip.mp4\"", output);
         Assert.DoesNotContain("scene FileChoose", output);
         Assert.DoesNotContain("error", output);
     }
