@@ -30,7 +30,6 @@ public class UITexture : UIWidget
 public class UIPanel : MonoBehaviour
 {
     public int depth;
-    public float alpha = 1f;
 }
 
 public class UISlider : MonoBehaviour
@@ -40,7 +39,6 @@ public class UISlider : MonoBehaviour
 
 public class UIScrollBar : MonoBehaviour
 {
-    public float value;
 }
 
 public class EventDelegate

@@ -16,7 +16,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public override string ToString() { return "(" + x.ToString("0.###") + ", " + y.ToString("0.###") + ")"; }
     }
 
     public struct Vector3
@@ -33,7 +32,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
         public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
-        public override string ToString() { return "(" + x.ToString("0.###") + ", " + y.ToString("0.###") + ", " + z.ToString("0.###") + ")"; }
     }
 
     public struct Quaternion
@@ -396,8 +394,6 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Time.time + time });
         }
 
-        public static void print(object message) { Debug.Log(message); }
-
         internal override Component Copy()
         {
             MonoBehaviour copy = (MonoBehaviour)base.Copy();
@@ -457,7 +453,6 @@ namespace UnityEngine
     {
         public static float time;
         public static float deltaTime = 0.02f;
-        public static float fixedDeltaTime = 0.02f;
     }
 
     public static class Debug
