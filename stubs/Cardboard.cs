@@ -52,7 +52,7 @@ public class Cardboard
             if (head == null && go.activeInHierarchy) head = go.GetComponent<CardboardHead>();
         if (head != null)
         {
-            foreach (Transform t in Descendants(head.transform)) t.rotation = headRotation;
+            foreach (Transform t in Engine.AllOf(head.transform)) t.rotation = headRotation;
         }
         // Like the event system's ray caster, only objects on the main camera's layers take the gaze.
         RaycastHit hit;
@@ -87,13 +87,6 @@ public class Cardboard
         System.Action move = movePointer;
         movePointer = null;
         if (move != null) move();
-    }
-
-    private static IEnumerable<Transform> Descendants(Transform t)
-    {
-        yield return t;
-        foreach (GameObject go in Engine.Objects)
-            if (go.transform.parent == t) foreach (Transform d in Descendants(go.transform)) yield return d;
     }
 
     private static List<GameObject> Chain(GameObject go)

@@ -650,7 +650,8 @@ namespace UnityEngine
             Resources.prefabs[name] = prefab;
         }
 
-        private static IEnumerable<Transform> AllOf(Transform t)
+        /// <summary>The object and all below it.</summary>
+        internal static IEnumerable<Transform> AllOf(Transform t)
         {
             yield return t;
             foreach (Transform c in t.children.ToArray()) foreach (Transform d in AllOf(c)) yield return d;
