@@ -19,7 +19,7 @@ static partial class Scenes
         bool cinema = scene == Global.SceneNameCinema;
         Build.Begin();
 
-        // The eyes' screens (the video's halves) and the screen that takes the click.
+        // The eyes' screens (the video's halves) and the screen that takes the click (the kernel's).
         GameObject screenL = At("ScreenL", 0, 0, 10), screenR = At("ScreenR", 0, 0, 10);
         screenL.layer = LayerMask.NameToLayer("Left");
         screenR.layer = LayerMask.NameToLayer("Right");
@@ -31,8 +31,8 @@ static partial class Scenes
         MediaPlayerCtrlEx player = screenL.AddComponent<MediaPlayerCtrlEx>();
         player.m_LeftTargetMaterial = player.m_objResizeL = screenL;
         player.m_RightTargetMaterial = player.m_objResizeR = screenR;
-        HandlerVideoPlayEvent screen = At("Screen", 0, 0, 10.1f).AddComponent<HandlerVideoPlayEvent>();
-        Build.Gaze("Screen", null, null, screen.OnScreenClick);
+        At("Screen", 0, 0, 10.1f).AddComponent<HandlerVideoPlayEvent>();
+        Build.Gaze("Screen", null, null);
 
         // Headset: camera rig, left eye, gaze pointer and cursor ring.
         Build.Head(1591);
@@ -57,8 +57,8 @@ static partial class Scenes
         for (int i = 1; i <= 8; i++) Build.Sprite(choose + "ControlBrightnessLevel" + i, "sound_bg");
         Button(choose + "ControlSoundIncreaseButton", "sound_increase_normal", 3.2f, 1);
         Button(choose + "ControlSoundReduce", "sound_reduce_normal", 3.2f, 0.2f);
-        // The kernel's volume bar has 8 steps, HandlerVideoPlayEvent's 10.
-        for (int i = 1; i <= 10; i++) Build.Sprite(choose + "ControlSoundLevel" + i, "sound_bg");
+        // The kernel's volume bar has 8 steps; HandlerVideoPlayEvent's 10-step bar also looks up 9 and 10, kept unseen.
+        for (int i = 1; i <= 10; i++) Build.Sprite(choose + "ControlSoundLevel" + i, "sound_bg").transform.localScale = i <= 8 ? Vector3.one : Vector3.zero;
         Choice(choose + "ControlDefaultLayout", "default_layout2", -1, 1);
         Choice(choose + "ControlTopDownLayout", "top_down_layout2", 0, 1);
         Choice(choose + "ControlLeftRightLayout", "left_right_layout2", 1, 1);

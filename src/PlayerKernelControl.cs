@@ -7,6 +7,7 @@ using UnityEngine;
 /// and hands them the gaze each fixed step: exit and enter when the gazed object changes, hover,
 /// the dwell ring that selects a registered object, and the headset trigger as a click. It also
 /// hands the head's pitch to the screen control and shows the subtitles of the .srt beside the video.
+/// Its half of the panel and HandlerVideoPlayEvent's show and hide together.
 /// </summary>
 public class PlayerKernelControl : MonoBehaviour
 {
@@ -20,6 +21,7 @@ public class PlayerKernelControl : MonoBehaviour
     private List<PlayerKernelControl> controls = new List<PlayerKernelControl>();
     private PlayerScreenControl screenControl;
     private GameObject sliderRoot;
+    private GameObject screen;
     private GameObject gazed;
     private UISprite cursorBg;
     private CardboardHead head;
@@ -42,6 +44,7 @@ public class PlayerKernelControl : MonoBehaviour
     private void CreateControls()
     {
         sliderRoot = GameObject.Find("SliderRoot");
+        screen = GameObject.Find("Screen");
         cursorBg = GameObject.Find("UIRootCursor/CursorBg").GetComponent<UISprite>();
         subtitleLabel = GameObject.Find("Subtitle_Label").GetComponent<UILabel>();
         head = GameObject.Find("CardboardMain/Head").GetComponent<CardboardHead>();
@@ -69,6 +72,11 @@ public class PlayerKernelControl : MonoBehaviour
         if (screenControl == null)
         {
             CreateControls();
+        }
+        // HandlerVideoPlayEvent's time-out hid its half of the panel: the kernel's half follows.
+        if (!HandlerVideoPlayEvent.isShowCtr && sliderRoot.transform.localScale.x == 1)
+        {
+            screenControl.OnCursorClick(screen);
         }
         RaycastHit hit;
         GameObject now = Physics.Raycast(head.Gaze, out hit) ? hit.collider.gameObject : null;
@@ -131,11 +139,16 @@ public class PlayerKernelControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows or hides the slider by its scale, so that it can still be found while hidden.
+    /// Shows or hides the slider by its scale, so that it can still be found while hidden, and
+    /// brings HandlerVideoPlayEvent's half of the panel into the same state.
     /// </summary>
     public void ShowSlider(bool isShow)
     {
         sliderRoot.transform.localScale = isShow ? Vector3.one : Vector3.zero;
+        if (HandlerVideoPlayEvent.isShowCtr != isShow)
+        {
+            screen.GetComponent<HandlerVideoPlayEvent>().OnScreenClick();
+        }
     }
 
     /// <summary>

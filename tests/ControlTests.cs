@@ -45,14 +45,22 @@ public class ControlTests
         return Enumerable.Range(1, 8).Count(i => Sprite(block, level + i) == front);
     }
 
-    [Fact]
-    public void Job7_AClickOnTheScreenShowsThePanelAndAnotherHidesIt()
+    /// <summary>True when the kernel's buttons and HandlerVideoPlayEvent's both show, false when neither, null when one.</summary>
+    static bool? Shown(string block)
     {
-        string output = Clip().Run("clip_LR.mp4", "wait 0.5", "#start", "show", "look Screen", "click", "#shown", "show", "click", "#hidden", "show");
-        Assert.Null(Sprite(At(output, "#start"), "ControlBrightnessIncreaseButton"));
-        Assert.Equal("brightness_increase_normal", Sprite(At(output, "#shown"), "ControlBrightnessIncreaseButton"));
-        Assert.NotNull(Sprite(At(output, "#shown"), "Control360ModeOnButton"));
-        Assert.Null(Sprite(At(output, "#hidden"), "ControlBrightnessIncreaseButton"));
+        bool kernel = Sprite(block, "ControlBrightnessIncreaseButton") != null, handler = Sprite(block, "ControlPlayVideoButton") != null;
+        return kernel == handler ? kernel : (bool?)null;
+    }
+
+    [Fact]
+    public void Job7_TheWholePanelShowsAndHidesByClickTimeOutsAndLookingBack()
+    {
+        // Looking away for HandlerVideoPlayEvent's time-out, gazing the screen for the kernel's.
+        string output = Clip().Run("clip_LR.mp4", "wait 0.5", "#start", "show", "look Screen", "click", "#shown", "show", "click", "#hidden", "show",
+            "click", "look CtrlPlane", "wait 17", "#out", "show", "look Screen", "#back", "show", "wait 6.5", "#gazed", "show", "click", "#again", "show");
+        foreach (string hidden in new[] { "#start", "#hidden", "#out", "#gazed" }) Assert.False(Shown(At(output, hidden)), hidden);
+        foreach (string shown in new[] { "#shown", "#back", "#again" }) Assert.True(Shown(At(output, shown)), shown);
+        Assert.NotNull(Sprite(At(output, "#again"), "Control360ModeOnButton"));
         Assert.DoesNotContain("error", output);
     }
 
@@ -86,7 +94,8 @@ public class ControlTests
     [InlineData("ControlSoundReduce", "ControlSoundLevel", "sound_reduce_normal")]
     public void ReducingStopsAtLevel0(string button, string level, string stopped)
     {
-        string output = Run(Clip(), "look " + button, "wait 18.1", "#end", "show");
+        // The panel hides after its time-out; looking back at the screen shows it again.
+        string output = Run(Clip(), "look " + button, "wait 18.1", "look Screen", "#end", "show");
         string end = At(output, "#end");
         Assert.Equal(8, Filled(end, level, "sound_bg"));
         Assert.Equal(stopped, Sprite(end, button));
@@ -125,7 +134,8 @@ public class ControlTests
         // The panel left shown in Cinema comes back whole in Around: the kernel's buttons and play/pause.
         Assert.NotNull(Sprite(At(output, "#click"), "ControlBrightnessIncreaseButton"));
         Assert.Equal("pause_normal", Sprite(At(output, "#click"), "ControlPlayVideoButton"));
-        Assert.NotNull(Sprite(At(output, "#down-up"), "ControlBrightnessIncreaseButton"));
+        Assert.True(Shown(At(output, "#down-up")));
+        Assert.DoesNotContain("00:00:00/00:00:00", At(output, "#down-up"));
         string scenes = string.Join(" ", output.Split('\n').Where(l => l.StartsWith("scene ")));
         Assert.Equal("scene Loading scene Cinema scene Around scene HalfAround scene Cinema", scenes);
         Assert.DoesNotContain("error", output);
