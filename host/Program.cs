@@ -18,7 +18,7 @@ static partial class Program
         }
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         android.os.Environment.externalStorage = Path.GetFullPath(args[0]);
-        com.miritra.rgbvr.activities.StartActivity.filePath = args.Length > 1 ? Path.GetFullPath(args[1]) : null;
+        com.miritra.rgbvr.activities.StartActivity.filePath = args.Length > 1 && args[1] != string.Empty ? Path.GetFullPath(args[1]) : null;
         Application.persistentDataPath = Path.GetFullPath(Environment.GetEnvironmentVariable("PLAYER_DATA_DIR") ?? "player-data");
         Directory.CreateDirectory(Application.persistentDataPath);
         com.miritra.rgbvr.UnityCallAndroid.channelId = Environment.GetEnvironmentVariable("PLAYER_CHANNEL_ID") ?? "local";

@@ -1,5 +1,5 @@
 // Replacement for the app's Android side of the file list (not in the repository): lists a
-// folder of the phone's storage (its sub-folders, then its video files) and sends the list to the
+// folder of the phone's storage (its sub-folders that hold a video, then its video files) and sends the list to the
 // file list scene's FileInit object as the JSON array FileSearch.AndroidReturnData reads.
 using System;
 using System.Collections.Generic;
@@ -25,13 +25,15 @@ namespace com.miritra.rgbvr
         {
             string folder = path == null ? android.os.Environment.getExternalStorageDirectory().getPath() : new java.io.File(path).getPath();
             List<Dictionary<string, string>> list = new List<Dictionary<string, string>>();
+            Func<string, bool> isVideo = f => videoExtensions.Contains(Path.GetExtension(f).ToLowerInvariant());
             if (Directory.Exists(folder))
             {
+                // Only folders that hold a video, in them or below: the scripts read the folder from the first entry.
                 IEnumerable<string> folders = Directory.GetDirectories(folder)
-                    .Where(d => !Path.GetFileName(d).StartsWith("."))
+                    .Where(d => !Path.GetFileName(d).StartsWith(".") && Directory.EnumerateFiles(d, "*", SearchOption.AllDirectories).Any(isVideo))
                     .OrderBy(d => Path.GetFileName(d), StringComparer.OrdinalIgnoreCase);
                 IEnumerable<string> videos = Directory.GetFiles(folder)
-                    .Where(f => videoExtensions.Contains(Path.GetExtension(f).ToLowerInvariant()))
+                    .Where(isVideo)
                     .OrderBy(f => Path.GetFileName(f), StringComparer.OrdinalIgnoreCase);
                 foreach (string d in folders) list.Add(Entry(folder, d, true));
                 foreach (string f in videos) list.Add(Entry(folder, f, false));

@@ -64,11 +64,10 @@ namespace com.miritra.rgbvr
         /// <summary>The distribution channel (a setting).</summary>
         public static string channelId = "local";
 
-        /// <summary>Two letters of the machine's UI language; English where none is set, as Java's default locale.</summary>
+        /// <summary>The UI language the app ships texts for: "zh" for Chinese, "en" for any other.</summary>
         public string getLanguage()
         {
-            string language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-            return language == "iv" ? "en" : language;
+            return CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "zh" ? "zh" : "en";
         }
 
         public string getChannelId() { return channelId; }

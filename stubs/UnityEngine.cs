@@ -131,7 +131,7 @@ namespace UnityEngine
 
     public class Object
     {
-        private string objectName;
+        private string objectName = string.Empty;
         internal bool destroyed;
 
         public virtual string name { get { return objectName; } set { objectName = value; } }

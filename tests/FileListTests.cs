@@ -73,15 +73,17 @@ public class FileListTests
     }
 
     [Fact]
-    public void AThumbnailThatAppearsAfterTheListWasDrawnIsSwappedIn()
+    public void ThumbnailsThatAppearAfterTheListWasDrawnAreSwappedIn()
     {
-        Host host = new Host("clip.mp4");
-        string output = Interactive(host, new[] { "wait 1", "show" },
-            () => File.WriteAllText(Path.Combine(host.Data, "clip.mp4.miritra"), "image"), new[] { "wait 0.1", "show" });
+        Host host = new Host("a.mp4", "c_TB.mp4");
+        Func<string, Action> write = name => () => File.WriteAllText(Path.Combine(host.Data, name + ".miritra"), "image");
+        string output = Interactive(host, "wait 1", "show", write("a.mp4"), "wait 0.1", "show", write("c_TB.mp4"), "wait 0.1", "show");
         string[] shown = Regex.Split(output, "\nUIRootCursor/CursorBg");
-        Assert.Contains("clip.mp4.miritra texture=default", shown[1]);
-        Assert.DoesNotContain("texture=default", shown[2]);
-        Assert.Contains("clip.mp4.miritra texture=", shown[2]);
+        Assert.DoesNotContain("error:", output);
+        Assert.Equal(2, Regex.Matches(shown[1], "miritra texture=default").Count);
+        Assert.Contains("a.mp4.miritra texture=\n", shown[2]);
+        Assert.Contains("c_TB.mp4.miritra texture=default", shown[2]);
+        Assert.DoesNotContain("texture=default", shown[3]);
     }
 
     [Fact]
@@ -131,7 +133,7 @@ public class FileListTests
     [Fact]
     public void AFolderOpensOnItsFirstPageAndBackReturnsToTheFirstPage()
     {
-        Host host = new Host(Enumerable.Range(1, 9).Select(i => "f" + i + "/").Concat(new[] { "f9/x.mp4" }).ToArray());
+        Host host = new Host(Enumerable.Range(1, 9).Select(i => "f" + i + "/x.mp4").ToArray());
         string output = Run(host, "en_US", Steps("wait 1", Dwell("ControlRightButton"), Open("f9"), "show", Dwell("ControlBackButton"), "show"));
         string[] shown = Regex.Split(output, "\nUIRootCursor/CursorBg");
         Assert.Equal(new[] { "x" }, Names(shown[1]));
@@ -165,8 +167,15 @@ public class FileListTests
     [Fact]
     public void LongNamesAreCutAndShortOnesLoseTheirEnding()
     {
-        Host host = new Host("abcdefghijklmno.mp4", "short.name.mp4", "folder/");
+        Host host = new Host("abcdefghijklmno.mp4", "short.name.mp4", "folder/x.mp4");
         Assert.Equal(new[] { "folder", "abcdefghij", "short.name" }, Names(Run(host, "en_US", "wait 1", "show")));
+    }
+
+    [Fact]
+    public void OnlyFoldersThatHoldAVideoInThemOrBelowAreListed()
+    {
+        Host host = new Host("empty/", "notes/a.txt", "deep/inner/x.mp4", "v.mp4");
+        Assert.Equal(new[] { "deep", "v" }, Names(Run(host, "en_US", "wait 1", "show")));
     }
 
     [Fact]
@@ -178,6 +187,8 @@ public class FileListTests
         string[] shown = Regex.Split(output, "\nUIRootCursor/CursorBg");
         Assert.Equal("本地视频/a-long-folder-name-one", PathLabel(shown[1]));
         Assert.Equal("本地视频/a-long-f.../second-l...", PathLabel(shown[2]));
+        // Any other UI language gets the English texts.
+        Assert.Equal("Local videos", PathLabel(Run(host, "de_DE", "wait 1", "show")));
     }
 
     [Fact]
@@ -249,8 +260,8 @@ public class FileListTests
         return go;
     }
 
-    /// <summary>Runs the program, types the first commands, does the action once they ran, then types the rest.</summary>
-    private static string Interactive(Host host, string[] first, Action between, string[] rest)
+    /// <summary>Runs the program and types the commands; an action runs once the commands before it ran.</summary>
+    private static string Interactive(Host host, params object[] steps)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
         psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
@@ -258,13 +269,21 @@ public class FileListTests
         psi.Environment["PLAYER_DATA_DIR"] = host.Data;
         using (Process p = Process.Start(psi))
         {
-            // The host answers an unknown command at once, which marks the end of the first commands.
-            foreach (string c in first.Concat(new[] { "mark" })) p.StandardInput.WriteLine(c);
-            p.StandardInput.Flush();
             string output = string.Empty, line;
-            while ((line = p.StandardOutput.ReadLine()) != null && line != "unknown command: mark") output += line + "\n";
-            between();
-            foreach (string c in rest.Concat(new[] { "quit" })) p.StandardInput.WriteLine(c);
+            foreach (object step in steps)
+            {
+                if (step is string c)
+                {
+                    p.StandardInput.WriteLine(c);
+                    continue;
+                }
+                // The host answers an unknown command at once, which marks the end of the commands before.
+                p.StandardInput.WriteLine("mark");
+                p.StandardInput.Flush();
+                while ((line = p.StandardOutput.ReadLine()) != null && line != "unknown command: mark") output += line + "\n";
+                ((Action)step)();
+            }
+            p.StandardInput.WriteLine("quit");
             p.StandardInput.Close();
             output += p.StandardOutput.ReadToEnd();
             Assert.True(p.WaitForExit(120000), "the program did not end");

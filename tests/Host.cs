@@ -30,7 +30,7 @@ public class Host
         return path;
     }
 
-    /// <summary>Starts the program (with a handed-in video when given), types the commands, returns its output.</summary>
+    /// <summary>Starts the program (with a handed-in video when given, "" as is), types the commands, returns its output.</summary>
     public string Run(string video, params string[] commands)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet")
@@ -42,7 +42,7 @@ public class Host
         };
         psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
         psi.ArgumentList.Add(Root);
-        if (video != null) psi.ArgumentList.Add(Path.Combine(Root, video));
+        if (video != null) psi.ArgumentList.Add(video == string.Empty ? video : Path.Combine(Root, video));
         psi.Environment["PLAYER_DATA_DIR"] = Data;
         using (Process p = Process.Start(psi))
         {

@@ -2,11 +2,13 @@ using Xunit;
 
 public class StartTests
 {
-    [Fact]
-    public void WithoutAHandedInVideoLoadingShowsProgressThenOpensTheFileList()
+    [Theory]
+    [InlineData(null)]
+    [InlineData("")] // an empty handed-in path is no video
+    public void WithoutAHandedInVideoLoadingShowsProgressThenOpensTheFileList(string video)
     {
         Host host = new Host("a.mp4");
-        string output = host.Run(null, "show", "wait 0.1", "show", "wait 1");
+        string output = host.Run(video, "show", "wait 0.1", "show", "wait 1");
         Assert.StartsWith("scene Loading", output);
         Assert.Contains("Canvas/Text text=\"Loading...0%\"", output);
         Assert.Contains("Canvas/Text text=\"Loading...50%\"", output);
