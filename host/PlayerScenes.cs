@@ -110,10 +110,10 @@ static partial class Scenes
         Build.Obj("Cinema");
         Build.Add<Light>("Dlight");
         At("Sphere", 0, 0, -30);
-        At("ScreenLTag", 0, 0.5f, 9);
-        At("ScreenTag", 0, 0.5f, 9.1f);
-        At("SeekLabelTag", 0, -0.7f, 5);
-        At("Target", 0, 0.5f, 0);
+        At("CardboardMain/Head/ScreenLTag", 0, 0.5f, 9);
+        At("CardboardMain/Head/ScreenTag", 0, 0.5f, 9.1f);
+        At("CardboardMain/Head/SeekLabelTag", 0, -0.7f, 5);
+        At("CardboardMain/Head/Target", 0, 0.5f, 0);
         Build.Obj("ExternalControlUI");
         Build.Label("CorrectionPrompt");
         foreach (string part in new[] { "Default", "TopDown", "LeftRight", "360On", "360Off", "NormalAndFull", "KuoHao1", "KuoHao2", "KuoHao1Prompt1", "KuoHao1Prompt2", "KuoHao2Prompt", "Mask" })

@@ -35,6 +35,8 @@ public class Cardboard
     public System.Action movePointer;
     private bool pendingClick;
     private GameObject hovered;
+    /// <summary>Each of the head's objects' place relative to the head, taken when first seen (a scene places them for the unturned head).</summary>
+    private readonly Dictionary<Transform, Vector3> offsets = new Dictionary<Transform, Vector3>();
 
     public void Recenter()
     {
@@ -52,7 +54,12 @@ public class Cardboard
             if (head == null && go.activeInHierarchy) head = go.GetComponent<CardboardHead>();
         if (head != null)
         {
-            foreach (Transform t in Engine.AllOf(head.transform)) t.rotation = headRotation;
+            foreach (Transform t in Engine.AllOf(head.transform))
+            {
+                if (!offsets.ContainsKey(t)) offsets[t] = t.position - head.transform.position;
+                t.position = head.transform.position + headRotation * offsets[t];
+                t.rotation = headRotation;
+            }
         }
         // Like the event system's ray caster, only objects on the main camera's layers take the gaze.
         RaycastHit hit;
