@@ -310,7 +310,7 @@ public class PlayerScreenControl : PlayerKernelControl
     {
         if (!isTriggerEnter)
         {
- 
+            getInstance().StartCoroutine(WaitAndPrint(3f));
         }
     }
     /// <summary>
