@@ -69,7 +69,7 @@ static partial class Program
                 for (int i = 0; i < frames && !Engine.QuitRequested; i++) Engine.Frame();
                 return true;
             case "show":
-                Show();
+                Show(rest);
                 return true;
             case "quit":
                 return false;
@@ -108,9 +108,15 @@ static partial class Program
         }
     }
 
-    /// <summary>Prints each visible widget on the main camera's layers.</summary>
-    static void Show()
+    /// <summary>Prints each visible widget on the main camera's layers; with a name, where that object is and how it is turned.</summary>
+    static void Show(string name)
     {
+        if (name != string.Empty)
+        {
+            GameObject one = GameObject.Find(name);
+            Console.WriteLine(one == null ? "no object " + name : Engine.PathOf(one) + " at " + Xyz(one.transform.position) + " turned " + Xyz(one.transform.eulerAngles));
+            return;
+        }
         Camera camera = Camera.main;
         foreach (GameObject go in Engine.Objects)
         {
@@ -127,6 +133,8 @@ static partial class Program
             if (sb.Length > 0) Console.WriteLine(Engine.PathOf(go) + sb);
         }
     }
+
+    static string Xyz(Vector3 v) { return string.Join(" ", new[] { v.x, v.y, v.z }.Select(f => f.ToString("0.##;-0.##;0", CultureInfo.InvariantCulture))); }
 
     static partial void Say(string text);
     static partial void Network(bool on);

@@ -177,6 +177,19 @@ public class ControlTests
     }
 
     [Fact]
+    public void Job16_TheSphereAimsTheScreensWhereTheTurnedHeadLooksAndThePromptShowsAWhileAfterTheScreenIsLeft()
+    {
+        string output = Run(Clip(), "look ControlVoidButton", Dwell, "turn 10 40", "look Sphere", "click", "show ScreenL",
+            "look Screen", "look", "wait 1", "#soon", "show", "wait 2.1", "#left", "show", "look Sphere", "click", "#clicked", "show");
+        // The left screen's tag sits 0.5 up and 9 ahead of the head: turned 10 down and 40 right.
+        Assert.Contains("ScreenL at 5.75 -1.07 6.86 turned 10 40 0", output);
+        Assert.DoesNotContain("CorrectionPrompt", At(output, "#soon"));
+        Assert.Contains("CorrectionPrompt label=", At(output, "#left"));
+        Assert.DoesNotContain("CorrectionPrompt", At(output, "#clicked"));
+        Assert.DoesNotContain("error", output);
+    }
+
+    [Fact]
     public void Job17_AVideosSettingsComeBackWhenItIsOpenedAgainAndStayItsOwn()
     {
         Host host = Clip();
