@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -77,7 +76,7 @@ public class FileListTests
     {
         Host host = new Host("a.mp4", "c_TB.mp4");
         Func<string, Action> write = name => () => File.WriteAllText(Path.Combine(host.Data, name + ".miritra"), "image");
-        string output = Interactive(host, "wait 1", "show", write("a.mp4"), "wait 0.1", "show", write("c_TB.mp4"), "wait 0.1", "show");
+        string output = host.Run(null, "wait 1", "show", write("a.mp4"), "wait 0.1", "show", write("c_TB.mp4"), "wait 0.1", "show");
         string[] shown = Regex.Split(output, "\nUIRootCursor/CursorBg");
         Assert.DoesNotContain("error:", output);
         Assert.Equal(2, Regex.Matches(shown[1], "miritra texture=default").Count);
@@ -258,36 +257,5 @@ public class FileListTests
         else if (go.name == "MovieThumbnail") go.AddComponent<UITexture>();
         else go.AddComponent<UISprite>();
         return go;
-    }
-
-    /// <summary>Runs the program and types the commands; an action runs once the commands before it ran.</summary>
-    private static string Interactive(Host host, params object[] steps)
-    {
-        ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, UseShellExecute = false };
-        psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
-        psi.ArgumentList.Add(host.Root);
-        psi.Environment["PLAYER_DATA_DIR"] = host.Data;
-        using (Process p = Process.Start(psi))
-        {
-            string output = string.Empty, line;
-            foreach (object step in steps)
-            {
-                if (step is string c)
-                {
-                    p.StandardInput.WriteLine(c);
-                    continue;
-                }
-                // The host answers an unknown command at once, which marks the end of the commands before.
-                p.StandardInput.WriteLine("mark");
-                p.StandardInput.Flush();
-                while ((line = p.StandardOutput.ReadLine()) != null && line != "unknown command: mark") output += line + "\n";
-                ((Action)step)();
-            }
-            p.StandardInput.WriteLine("quit");
-            p.StandardInput.Close();
-            output += p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "the program did not end");
-            return output;
-        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,8 +29,11 @@ public class Host
         return path;
     }
 
-    /// <summary>Starts the program (with a handed-in video when given, "" as is), types the commands, returns its output.</summary>
-    public string Run(string video, params string[] commands)
+    /// <summary>
+    /// Starts the program (with a handed-in video when given, "" as is), types the commands, returns its output;
+    /// an action among the commands runs once the commands before it ran.
+    /// </summary>
+    public string Run(string video, params object[] commands)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet")
         {
@@ -47,11 +49,25 @@ public class Host
         using (Process p = Process.Start(psi))
         {
             var stderr = p.StandardError.ReadToEndAsync();
-            var stdout = p.StandardOutput.ReadToEndAsync();
-            foreach (string c in commands.Concat(new[] { "quit" })) p.StandardInput.WriteLine(c);
+            string output = string.Empty, line;
+            foreach (object command in commands)
+            {
+                if (command is string c)
+                {
+                    p.StandardInput.WriteLine(c);
+                    continue;
+                }
+                // The host answers an unknown command at once, which marks the end of the commands before.
+                p.StandardInput.WriteLine("mark");
+                p.StandardInput.Flush();
+                while ((line = p.StandardOutput.ReadLine()) != null && line != "unknown command: mark") output += line + "\n";
+                ((Action)command)();
+            }
+            p.StandardInput.WriteLine("quit");
             p.StandardInput.Close();
+            output += p.StandardOutput.ReadToEnd();
             Assert.True(p.WaitForExit(120000), "the program did not end");
-            return stdout.Result + stderr.Result;
+            return output + stderr.Result;
         }
     }
 
