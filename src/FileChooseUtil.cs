@@ -137,7 +137,7 @@ public class FileChooseUtil : MonoBehaviour
                 }
 
                 //回调
-                EventDelegate.Add(position.onFinished, () =>
+                EventDelegate.Set(position.onFinished, () =>
                 {
                     // Snaps to the exact target in case the tween stops short of it.
                     item.transform.localPosition = postionItem;
@@ -171,7 +171,7 @@ public class FileChooseUtil : MonoBehaviour
                 TweenScale scaleTween = TweenScale.Begin(item, 0.3f, new Vector3(0f, 0f, 0f));
 
                 //回调
-                EventDelegate.Add(position.onFinished, () =>
+                EventDelegate.Set(position.onFinished, () =>
                 {
                     // Position is restored so the tile is in place the next time its page is
                     // shown; scale stays zero.
@@ -369,6 +369,7 @@ public class FileChooseUtil : MonoBehaviour
             movieThumbnailUITexture.mainTexture = texture;
             movieThumbnailUITexture.mainTexture.name = video.ThumbnailVideoPath + ".miritra"; //保存图片url地址
         }
+        www.Dispose();
 
         // Names longer than 14 characters are cut to 10; shorter names lose their extension.
         if (video.FileOrFloderName.Length > 14)

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.IO;
 using System;
+using System.Collections;
 
 /// <summary>
 /// Scene entry point: finds the controls, lays out the buttons, then asks Android for the current
@@ -8,6 +9,9 @@ using System;
 /// </summary>
 public class FileInit : FileSearch
 {
+
+    // The thumbnail loads still running, by file URL; each is read once it is done.
+    private Hashtable thumbnailLoads = new Hashtable();
 
     // Use this for initialization
     void Start()
@@ -28,7 +32,7 @@ public class FileInit : FileSearch
     {
 
         // Polls every frame for thumbnails that were still missing when their tile was made, and
-        // swaps them in once the file exists.
+        // swaps them in once the file exists and its load is done.
         for (int i = 0; i < FileChooseUtil.gameObjectsAll.Count; i++)
         {
             UITexture movieItemUITexture = FileChooseUtil.gameObjectsItemUITexture[i] as UITexture;
@@ -41,12 +45,18 @@ public class FileInit : FileSearch
 
                 if (File.Exists(relativelyUrl))
                 {
-                    WWW www = new WWW(itemName);
-                    if (www.bytes.Length != 0)
+                    WWW www = thumbnailLoads[itemName] as WWW ?? new WWW(itemName);
+                    thumbnailLoads[itemName] = www;
+                    if (www.isDone)
                     {
-                        Texture2D texture10 = new Texture2D(0, 0);
-                        texture10.LoadImage(www.bytes);
-                        movieItemUITexture.mainTexture = texture10;
+                        thumbnailLoads.Remove(itemName);
+                        if (www.bytes.Length != 0)
+                        {
+                            Texture2D texture10 = new Texture2D(0, 0);
+                            texture10.LoadImage(www.bytes);
+                            movieItemUITexture.mainTexture = texture10;
+                        }
+                        www.Dispose();
                     }
                 }
             }

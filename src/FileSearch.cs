@@ -58,6 +58,9 @@ public class FileSearch : MonoBehaviour
         }
         FileChooseUtil.gameObjectsAll.Clear();
 
+        // An empty folder keeps the path it was asked for (null is the storage root).
+        Global.currentPath = path ?? Global.androidRootPath;
+
         //打开 渐变
         mLoading.SetActive(true);
 
@@ -76,8 +79,7 @@ public class FileSearch : MonoBehaviour
         //-------判断当前文件夹是否包含电影小于8个------
         if (resultCount > 0)
         {
-            // The current path is taken from the first result, so it only changes when the folder
-            // is not empty.
+            // The current path is taken from the first result when the folder is not empty.
             VideoDB videoOne = results[0] as VideoDB;
 
             Global.currentPath = videoOne.FileRootPath;
@@ -91,6 +93,10 @@ public class FileSearch : MonoBehaviour
             {
                 Global.pageCount = resultCount / 8 + 1;
             }
+        }
+        else
+        {
+            Global.pageCount = 0;
         }
 
         FileChooseUtil.createListObject(results);

@@ -14,7 +14,7 @@ public class Loading : MonoBehaviour
 		{
 				progressText = GameObject.Find ("Canvas/Text").GetComponent<UnityEngine.UI.Text> ();
 				// Kept across the scene change so Update can keep polling the load and then
-				// destroy this component.
+				// destroy this object.
 				DontDestroyOnLoad (this);
 				FileFromExternal ();
 				StartCoroutine ("LoadScene");
@@ -85,9 +85,8 @@ public class Loading : MonoBehaviour
 				}
 		
 				if (async != null && async.isDone) {
-						// Removes only this component; the GameObject kept by DontDestroyOnLoad
-						// stays.
-						Destroy (this);
+						// Removes the GameObject kept by DontDestroyOnLoad with this component.
+						Destroy (gameObject);
 				}
 		}
 }

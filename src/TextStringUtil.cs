@@ -12,17 +12,16 @@ public class TextStringUtil {
 	//获取xml资源文件的固定key对应的字符串
 	public static string getString(string name){
 		try {
-			// The return value of getLanguage is ignored here; the path is built from
-			// Global.SystemLanguage.
+			// Asks Android for the language when Global.SystemLanguage is not set yet.
 			if (Global.SystemLanguage == null) {
-				getLanguage();
+				Global.SystemLanguage = getLanguage();
 			}
 			string path = "strings-"+Global.SystemLanguage;
 			TextAsset ta=(TextAsset)Resources.Load(path, typeof(TextAsset));
 			XmlDocument doc = new XmlDocument();
 			doc.XmlResolver = null;
 			doc.Load(new StringReader(ta.text));
-			XmlNodeList nodeChildList = doc.SelectSingleNode("resources").ChildNodes;   	
+			XmlNodeList nodeChildList = doc.SelectSingleNode("resources").SelectNodes("*");   	
             foreach (XmlElement xe in nodeChildList)
             {
                 // Returns the first element whose name attribute matches; later duplicates are

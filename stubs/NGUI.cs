@@ -56,6 +56,12 @@ public class EventDelegate
         return d;
     }
 
+    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        return Add(list, callback);
+    }
+
     public static void Execute(List<EventDelegate> list)
     {
         foreach (EventDelegate d in list.ToArray()) d.callback();
@@ -75,7 +81,6 @@ public abstract class UITweener : MonoBehaviour
     protected static T Begin<T>(GameObject go, float duration, Vector3 target) where T : UITweener, new()
     {
         T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
-        tween.onFinished.Clear();
         tween.duration = duration;
         tween.from = tween.Value;
         tween.to = target;

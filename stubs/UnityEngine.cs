@@ -618,6 +618,8 @@ namespace UnityEngine
             while (file.StartsWith("//")) file = file.Substring(1);
             if (File.Exists(file)) bytes = File.ReadAllBytes(file);
         }
+        public bool isDone { get { return true; } }
+        public void Dispose() { }
     }
 
     /// <summary>The frame loop, the scene list, message sending and scene loading.</summary>

@@ -20,13 +20,13 @@ public class FileListTests
 
     private static string[] Dwell(string control) { return new[] { "look " + control, "wait 3.1", "wait 0.5" }; }
 
-    private static string[] Steps(params object[] parts)
+    private static object[] Steps(params object[] parts)
     {
-        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
+        return parts.SelectMany(p => p as object[] ?? new[] { p }).ToArray();
     }
 
     /// <summary>Runs with the given UI language (the phone's language, read by getLanguage).</summary>
-    private static string Run(Host host, string language, params string[] commands)
+    private static string Run(Host host, string language, params object[] commands)
     {
         string old = Environment.GetEnvironmentVariable("LC_ALL");
         Environment.SetEnvironmentVariable("LC_ALL", language + ".UTF-8");
@@ -130,6 +130,18 @@ public class FileListTests
     }
 
     [Fact]
+    public void AFolderThatTurnedEmptyShowsItsOwnPathAndControls()
+    {
+        Host host = new Host("sub/a.mp4", "b.mp4");
+        Action empty = () => { File.Delete(Path.Combine(host.Root, "sub/a.mp4")); File.Delete(Path.Combine(host.Root, "b.mp4")); };
+        string output = Run(host, "en_US", Steps("wait 1", Open("sub"), empty, Dwell("ControlBackButton"), "show"));
+        string shown = Host.After(output, "\nUIRootCursor/CursorBg");
+        Assert.Empty(Names(shown));
+        Assert.Equal("Local videos", PathLabel(shown));
+        Assert.Equal("", Controls(shown));
+    }
+
+    [Fact]
     public void AFolderOpensOnItsFirstPageAndBackReturnsToTheFirstPage()
     {
         Host host = new Host(Enumerable.Range(1, 9).Select(i => "f" + i + "/x.mp4").ToArray());
@@ -210,9 +222,16 @@ public class FileListTests
             float[] rows = FileChooseUtil.gameObjectsAll.Cast<GameObject>().Select(t => (float)Math.Round(t.transform.position.y, 2)).ToArray();
             // Tiles 1-4 and 9-10 on top, 5-8 below; a folder sits 0.03 lower.
             Assert.Equal(new[] { 0.72f, 0.75f, 0.75f, 0.75f, -0.75f, -0.75f, -0.75f, -0.75f, 0.75f, 0.75f }, rows);
+            // A tile's page tween runs only the last turn's finish, not every earlier turn's.
+            for (int i = 0; i < 4; i++) FileChooseUtil.gameObjectsArrow.Add(new GameObject("arrow" + i));
+            FileChooseUtil.showHidePage(1, 0);
+            FileChooseUtil.showHidePage(0, 1);
+            Assert.All(FileChooseUtil.gameObjectsAll.Cast<GameObject>(), t => Assert.Single(t.GetComponent<TweenPosition>().onFinished));
         }
         finally
         {
+            foreach (GameObject a in FileChooseUtil.gameObjectsArrow) UnityEngine.Object.Destroy(a);
+            FileChooseUtil.gameObjectsArrow.Clear();
             foreach (GameObject t in FileChooseUtil.gameObjectsAll) UnityEngine.Object.Destroy(t);
             UnityEngine.Object.Destroy(movies);
             UnityEngine.Object.Destroy(cursor.transform.parent.gameObject);
@@ -225,6 +244,18 @@ public class FileListTests
         Global.SystemLanguage = "en";
         Assert.Equal("Local videos", TextStringUtil.getString("local_video"));
         Assert.Equal("not android res values strings.xml", TextStringUtil.getString("no_such_key"));
+    }
+
+    [Fact]
+    public void TheTextsAreReadPastCommentsAndInThePhonesLanguageWhenNoneIsSet()
+    {
+        File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "strings-xx.xml"),
+            "<resources><!-- file list --><string name=\"local_video\">Local</string></resources>");
+        Global.SystemLanguage = "xx";
+        Assert.Equal("Local", TextStringUtil.getString("local_video"));
+        Global.SystemLanguage = null;
+        Assert.NotEqual("not android res values strings.xml", TextStringUtil.getString("local_video"));
+        Assert.Equal(TextStringUtil.getLanguage(), Global.SystemLanguage);
     }
 
     /// <summary>Every key a script asks for is in both languages' texts.</summary>
