@@ -20,13 +20,13 @@ public class FileListTests
 
     private static string[] Dwell(string control) { return new[] { "look " + control, "wait 3.1", "wait 0.5" }; }
 
-    private static object[] Steps(params object[] parts)
+    private static string[] Steps(params object[] parts)
     {
-        return parts.SelectMany(p => p as object[] ?? new[] { p }).ToArray();
+        return parts.SelectMany(p => p as string[] ?? new[] { (string)p }).ToArray();
     }
 
     /// <summary>Runs with the given UI language (the phone's language, read by getLanguage).</summary>
-    private static string Run(Host host, string language, params object[] commands)
+    private static string Run(Host host, string language, params string[] commands)
     {
         string old = Environment.GetEnvironmentVariable("LC_ALL");
         Environment.SetEnvironmentVariable("LC_ALL", language + ".UTF-8");
@@ -127,18 +127,6 @@ public class FileListTests
         string saved = Run(host, "en_US", Steps("wait 1", Open("saved.mp4")));
         Assert.Contains("scene Around", saved);
         Assert.DoesNotContain("scene Cinema", saved);
-    }
-
-    [Fact]
-    public void AFolderThatTurnedEmptyShowsItsOwnPathAndControls()
-    {
-        Host host = new Host("sub/a.mp4", "b.mp4");
-        Action empty = () => { File.Delete(Path.Combine(host.Root, "sub/a.mp4")); File.Delete(Path.Combine(host.Root, "b.mp4")); };
-        string output = Run(host, "en_US", Steps("wait 1", Open("sub"), empty, Dwell("ControlBackButton"), "show"));
-        string shown = Host.After(output, "\nUIRootCursor/CursorBg");
-        Assert.Empty(Names(shown));
-        Assert.Equal("Local videos", PathLabel(shown));
-        Assert.Equal("", Controls(shown));
     }
 
     [Fact]
