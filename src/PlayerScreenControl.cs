@@ -20,6 +20,7 @@ public class PlayerScreenControl : PlayerKernelControl
     private GameObject cameraL;
     private CardboardEye cardboardEyeL;
     private GameObject rootSubtitle;
+    private bool isRotateRoot = false;
     public PlayerScreenControl() : base()
     {
         InitPlayerOpe();
@@ -85,20 +86,18 @@ public class PlayerScreenControl : PlayerKernelControl
                 cameraL.GetComponent<Camera>().cullingMask = 567;
                 cardboardEyeL.toggleCullingMask = 1 << 10;
                 rootSubtitle.SetActive(true);
-                bool isRotateRoot = false;
-                if (Global.isRotation)
+                if (Global.isRotation && !isRotateRoot)
                 {
-                    // Each hide with rotation on turns the subtitle root another 180 degrees
-                    // around its forward axis, so two hides in a row return it to its first
-                    // orientation.
+                    // A hide with rotation on turns the subtitle root 180 degrees around its
+                    // forward axis once; isRotateRoot remembers it, so later hides keep it so.
                     rootSubtitle.transform.Rotate(Vector3.forward * 180);
                     isRotateRoot = true;
                 }
-                // isRotateRoot is only set while Global.isRotation is true, so this second
-                // rotation never runs.
+                // Once rotation is off again, the next hide turns it back.
                 if (isRotateRoot && !Global.isRotation)
                 {
                     rootSubtitle.transform.Rotate(Vector3.forward * 180);
+                    isRotateRoot = false;
                 }
                 //替换光照贴图
                 LightmapData lightMapData = new LightmapData();
@@ -144,8 +143,7 @@ public class PlayerScreenControl : PlayerKernelControl
                 cameraL.GetComponent<Camera>().cullingMask = 567;
                 cardboardEyeL.toggleCullingMask = 1 << 10;
                 rootSubtitle.SetActive(true);
-                bool isRotateRoot = false;
-                if (Global.isRotation)
+                if (Global.isRotation && !isRotateRoot)
                 {
                     rootSubtitle.transform.Rotate(Vector3.forward * 180);
                     isRotateRoot = true;
@@ -153,6 +151,7 @@ public class PlayerScreenControl : PlayerKernelControl
                 if (isRotateRoot && !Global.isRotation)
                 {
                     rootSubtitle.transform.Rotate(Vector3.forward * 180);
+                    isRotateRoot = false;
                 }
             }
         }
@@ -196,13 +195,6 @@ public class PlayerScreenControl : PlayerKernelControl
                 sliderRoot.transform.rotation = Tag.transform.rotation;
                 sliderRoot.transform.Rotate(Vector3.forward * 180);
             }
-
-            // These assignments overwrite the branch above, so the panel and slider always end at
-            // the unflipped tag pose even in rotated mode.
-            PlayerGtrlRoot.transform.position = Tag.transform.position;
-            PlayerGtrlRoot.transform.rotation = Tag.transform.rotation;
-            sliderRoot.transform.position = Tag.transform.position;
-            sliderRoot.transform.rotation = Tag.transform.rotation;
 
             ShowOrHiddenControlObject(PlayerGtrlRoot, cursorBg, cursorSprite, 1, 0.6f);
             cameraL.GetComponent<Camera>().cullingMask = 1079;
@@ -281,8 +273,7 @@ public class PlayerScreenControl : PlayerKernelControl
         else
         {
             PlayerCtrlRoot.transform.position = new Vector3(0, 0, 0);
-            // This sets an all-zero quaternion rather than Quaternion.identity.
-            PlayerCtrlRoot.transform.rotation = new Quaternion(0, 0, 0, 0);
+            PlayerCtrlRoot.transform.rotation = Quaternion.identity;
         }
     }
     /// <summary>

@@ -70,7 +70,7 @@ public class PlayerSoundControl : PlayerKernelControl
 
         }
         // Writing back a level multiple snaps the volume to the grid, for example with max 15 the
-        // step is 1, so level 8 sets 8, not 15.
+        // step is 1, so level 7 sets 7; level 8 sets the maximum, 15.
         int value = getSoundValueByCurrentLevel(getMaxSoundValue(), currentSoundValue);
         setSoundValue(value);
         initSoundUI(value);
@@ -110,7 +110,8 @@ public class PlayerSoundControl : PlayerKernelControl
     private int getSoundValueByCurrentLevel(int maxValue, int level)
     {
         int singleValue = maxValue / 8;
-        return level * singleValue;
+        // The top level is the device's maximum, which eight steps of max / 8 may fall short of.
+        return level == 8 ? maxValue : level * singleValue;
     }
     /// 
     /// 调用JAVA提供的方法获取当前声音
