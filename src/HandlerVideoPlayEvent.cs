@@ -508,6 +508,11 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
         if (isShow)
         {
+            //show light again, once a hide has saved its intensity
+            if (sceneLight != null && lightIntensity > 0)
+            {
+                sceneLight.GetComponent<Light>().intensity = lightIntensity;
+            }
             if (MediaPlayerCtrlEx.PLAY_MODE_DEFAULT == MediaPlayerCtrlEx.playType)
             {
                 GameObject.Find("ControlDefaultLayoutFront").GetComponent<UISprite>().fillAmount = 1;
@@ -564,7 +569,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             if (sceneLight != null)
             {
                 // The scene light's intensity is saved in the static lightIntensity before it is
-                // set to 0.
+                // set to 0; the next show puts it back.
                 lightIntensity = sceneLight.GetComponent<Light>().intensity;
                 sceneLight.GetComponent<Light>().intensity = 0;
             }
@@ -1717,7 +1722,8 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             mUIRootGuidIKnow.SetActive(isShow);
             mUIRootGuidMask.SetActive(isShow);
             // While the guide is shown, these control panels are raised to depth 5, and they go
-            // back to 0 when it is hidden. The rest of the control UI keeps its depth.
+            // back to 0 when it is hidden. The rest of the control UI keeps its depth. The
+            // change-screen button may be absent, as in hideOrShowPlayCtrUI.
             int depth = 5;
 
             if (isShow)
@@ -1729,8 +1735,11 @@ public class HandlerVideoPlayEvent : MonoBehaviour
                 mUIRootDefaultLayout.GetComponent<UIPanel>().depth = depth;
                 mUIRootTopDownLayout.GetComponent<UIPanel>().depth = depth;
                 mUIRootLeftRightLayout.GetComponent<UIPanel>().depth = depth;
-                mPlaneChange.GetComponent<UIPanel>().depth = depth;
-                mUIRootChangeScreen.GetComponent<UIPanel>().depth = depth;
+                if (mUIRootChangeScreen != null)
+                {
+                    mPlaneChange.GetComponent<UIPanel>().depth = depth;
+                    mUIRootChangeScreen.GetComponent<UIPanel>().depth = depth;
+                }
                 
             }
             else {
@@ -1743,8 +1752,11 @@ public class HandlerVideoPlayEvent : MonoBehaviour
                 mUIRootDefaultLayout.GetComponent<UIPanel>().depth = depth;
                 mUIRootTopDownLayout.GetComponent<UIPanel>().depth = depth;
                 mUIRootLeftRightLayout.GetComponent<UIPanel>().depth = depth;
-                mPlaneChange.GetComponent<UIPanel>().depth = depth;
-                mUIRootChangeScreen.GetComponent<UIPanel>().depth = depth;
+                if (mUIRootChangeScreen != null)
+                {
+                    mPlaneChange.GetComponent<UIPanel>().depth = depth;
+                    mUIRootChangeScreen.GetComponent<UIPanel>().depth = depth;
+                }
             }
             
         }

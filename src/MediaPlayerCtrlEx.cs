@@ -57,9 +57,10 @@ public class MediaPlayerCtrlEx :MediaPlayerCtrl
 	public override void Load (string strFileName)
 	{
 		// When Global.existtxt is true, the file name is not inspected and playType keeps its
-		// previous value.
+		// previous value. A play type taken from the name is applied on the next update.
 		if (!Global.existtxt){
 			Cutting (strFileName);
+			playTypeDirty = true;
 		}
 		base.Load (strFileName);
 	}
