@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Threading;
 
 /// <summary>
 /// Each Click logs an analytics event, swaps the sprite, asks Android for the network state, then
@@ -15,10 +14,8 @@ public class ClickBeginSpeechButton : SpeechFunction {
 		Umeng.Analytics.Event("FeedBack_ClickBeginSpeechButton_ID");
 		Speech.beginSpeechButtonSprite.spriteName = "PressBeginSpeech";
 		SpeechCallAndroid.AndroidJudgeNetState();
-		// The wait blocks the main thread; netState is read right after it.
-		Thread.Sleep(160);
-		
-		BeginClickSpeechExcute();
+		// The frames go on through the wait, so the NetState answer is in when netState is read.
+		After(Speech.clickBeginSpeechButton, 0.16f, BeginClickSpeechExcute);
 	}
 
 	public override void Exit() {
@@ -35,9 +32,8 @@ public class ClickBeginSpeechButton : SpeechFunction {
 		else {
 			Speech.netLabel.transform.localScale = new Vector3(1, 1, 1);
 			
-			// Blocks the main thread 1.6 s while the no-network label is up, then hides it.
-			Thread.Sleep(1600);
-			HideNetState();
+			// The no-network label stays up 1.6 s, then hides.
+			After(Speech.clickBeginSpeechButton, 1.6f, HideNetState);
 		}
 	}
 
@@ -57,8 +53,7 @@ public class ClickContinueSpeechTwoButton : SpeechFunction {
 		Umeng.Analytics.Event("FeedBack_ClickContinueSpeechTwoButton_ID");
 		Speech.clickContinueSpeechTwoSprite.spriteName = "PressContinueSpeech";
 		SpeechCallAndroid.AndroidJudgeNetState();
-		Thread.Sleep(160);
-		ContinueSpeechTwoButtonExcute();
+		After(Speech.clickContinueSpeechTwoButton, 0.16f, ContinueSpeechTwoButtonExcute);
 	}
 
 	public override void Exit() {
@@ -86,9 +81,8 @@ public class ClickContinueSpeechTwoButton : SpeechFunction {
 			Speech.fullCountLabel.transform.localScale = new Vector3(0, 0, 0);
 			Speech.allFullCountLabel.transform.localScale = new Vector3(0, 0, 0);
 			
-			// Blocks the main thread 1.6 s with the feedback text hidden, then restores it.
-			Thread.Sleep(1600);
-			HidePrompt();
+			// The prompt stays up 1.6 s with the feedback text hidden, then the text comes back.
+			After(Speech.clickContinueSpeechTwoButton, 1.6f, HidePrompt);
 		}
 	}
 
@@ -147,8 +141,7 @@ public class ClickContinueSpeechButton : SpeechFunction {
 		Speech.clickContinueSpeechSprite.spriteName = "PressContinueSpeech";
 		SpeechCallAndroid.AndroidJudgeNetState();
 		// Waits 360 ms here, longer than the 160 ms used by the other buttons.
-		Thread.Sleep(360);
-		ContinueSpeechExcute();
+		After(Speech.clickContinueSpeechButton, 0.36f, ContinueSpeechExcute);
 	}
 
 	public override void Exit() {
@@ -170,8 +163,7 @@ public class ClickContinueSpeechButton : SpeechFunction {
 		}
 		else {
 			Speech.continueNetLabel.transform.localScale = new Vector3(1, 1, 1);
-			Thread.Sleep(160);
-			HideContinueNetLabel();
+			After(Speech.clickContinueSpeechButton, 0.16f, HideContinueNetLabel);
 		}
 	}
 
@@ -192,8 +184,7 @@ public class ClickSayAgainButton : SpeechFunction {
 		Umeng.Analytics.Event("FeedBack_ClickSayAgainButton_ID");
 		Speech.clickSayAgainSprite.spriteName = "PressSayAgain";
 		SpeechCallAndroid.AndroidJudgeNetState();
-		Thread.Sleep(160);
-		SayAgainExcute();
+		After(Speech.clickSayAgainButton, 0.16f, SayAgainExcute);
 	}
 
 	public override void Exit() {
@@ -238,8 +229,7 @@ public class ClickSayAgainButton : SpeechFunction {
 			Speech.fullCountLabel.transform.localScale = new Vector3(0, 0, 0);
 			Speech.allFullCountLabel.transform.localScale = new Vector3(0, 0, 0);
 			
-			Thread.Sleep(160);
-			HidePrompt();
+			After(Speech.clickSayAgainButton, 0.16f, HidePrompt);
 			
 		}
 	}

@@ -31,11 +31,14 @@ namespace com.unity3d.player
     {
         public static object currentActivity = new object();
 
-        /// <summary>Delivers a message to the scripts of the named object.</summary>
+        /// <summary>Delivers a message to the scripts of the named object, like the engine on the main thread in the next frame.</summary>
         public static void UnitySendMessage(string gameObjectName, string methodName, string message)
         {
-            UnityEngine.GameObject go = UnityEngine.GameObject.Find(gameObjectName);
-            if (go != null) go.SendMessage(methodName, message);
+            UnityEngine.Engine.Post(() =>
+            {
+                UnityEngine.GameObject go = UnityEngine.GameObject.Find(gameObjectName);
+                if (go != null) go.SendMessage(methodName, message);
+            });
         }
     }
 }

@@ -637,11 +637,15 @@ namespace UnityEngine
         public static Action<string> Output = Console.WriteLine;
         /// <summary>Run at the start of every frame (the headset's gaze and trigger).</summary>
         public static event Action BeforeFrame;
+        private static readonly Queue<Action> posted = new Queue<Action>();
         public static string sceneName;
 
         internal static void Print(string line) { Output(line); }
 
         public static void RegisterScene(string name, Action builder) { builders[name] = builder; }
+
+        /// <summary>Runs the call on the main thread in the next frame, after BeforeFrame (as the engine does UnitySendMessage).</summary>
+        public static void Post(Action call) { posted.Enqueue(call); }
 
         /// <summary>Keeps a built object out of the scene as a prefab for Resources.Load.</summary>
         public static void RegisterPrefab(string name, GameObject prefab)
@@ -717,11 +721,12 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>One frame: gaze, Start, FixedUpdate, Update, coroutines, Invoke, scene loads.</summary>
+        /// <summary>One frame: gaze, posted messages, Start, FixedUpdate, Update, coroutines, Invoke, scene loads.</summary>
         public static void Frame()
         {
             Time.time += Time.deltaTime;
             if (BeforeFrame != null) Safe(BeforeFrame);
+            for (int n = posted.Count; n > 0; n--) Safe(posted.Dequeue());
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour mb in live)
                 if (!mb.started && IsLive(mb)) { mb.started = true; Safe(() => SendTo(mb, "Start")); }

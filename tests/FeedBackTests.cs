@@ -8,8 +8,11 @@ public class FeedBackTests
     /// <summary>The start, then the feedback button on the file list.</summary>
     private static readonly string[] Open = { "wait 1", "look ControlFeedBackButton", "wait 3", "look" };
 
-    /// <summary>A dwell on a feedback button (its ring fills in 150 steps), then the gaze moves off.</summary>
-    private static string[] Press(string button) { return new[] { "look " + button, "wait 3", "look" }; }
+    /// <summary>
+    /// A dwell on a feedback button (its ring fills in 150 steps), then the gaze moves off and the button
+    /// acts once the network answer is in (0.16 s, continue 0.36 s).
+    /// </summary>
+    private static string[] Press(string button) { return new[] { "look " + button, "wait 3", "look", "wait 0.4" }; }
 
     private static string Run(Host host, params object[] steps)
     {
@@ -119,12 +122,38 @@ public class FeedBackTests
         string[] shows = Shows(output);
         Assert.Contains("UIRootFeedBack/ClickBeginSpeechButton", shows[0]);
         Assert.DoesNotContain("ListeningLabel", shows[0]);
-        Assert.DoesNotContain("NetLabel", shows[0]);
+        Assert.Contains("UIRootFeedBack/ControlFeedBack/NetLabel", shows[0]);
+        Assert.DoesNotContain("NetLabel", shows[1]);
         Assert.Contains("UIRootFeedBack/ControlFeedBack/FailedLabel", shows[1]);
         Assert.DoesNotContain("ControlFeedBack/Label", shows[1]);
         Assert.DoesNotContain("FailedLabel", shows[2]);
         Assert.Contains("UIRootFeedBack/ControlFeedBack/Label label=\"hello\"", shows[2]);
         Assert.Null(Stored(host));
+    }
+
+    [Fact]
+    public void ContinueAndSayAgainFollowTheNetworkAsItChangesAndShowTheNoNetworkPrompts()
+    {
+        // Say-again and continue take their prompts down after 0.16 s: each is looked at within that time.
+        Host host = new Host("a.mp4");
+        string output = Run(host, Press("ClickBeginSpeechButton"), "say first", "wait 1",
+            "net off", Press("ClickContinueSpeechTwoButton"), "show", "wait 2", "show",
+            "look ClickSayAgainButton", "wait 3", "look", "wait 0.2", "show",
+            "net on", Press("ClickSayAgainButton"), "show",
+            "say", "wait 1", "net off", "look ClickContinueSpeechButton", "wait 3", "look", "wait 0.4", "show");
+        string[] shows = Shows(output);
+        Assert.Contains("UIRootFeedBack/ControlFeedBack/PromptContinueLabel", shows[0]);
+        Assert.DoesNotContain("ControlFeedBack/Label", shows[0]);
+        Assert.DoesNotContain("ListeningLabel", shows[0]);
+        Assert.DoesNotContain("PromptContinueLabel", shows[1]);
+        Assert.Contains("UIRootFeedBack/ControlFeedBack/Label label=\"first\"", shows[1]);
+        Assert.Contains("UIRootFeedBack/ControlFeedBack/PromptContinueLabel", shows[2]);
+        Assert.DoesNotContain("ListeningLabel", shows[2]);
+        Assert.DoesNotContain("PromptContinueLabel", shows[3]);
+        Assert.Contains("UIRootFeedBack/ControlFeedBack/Label label=\"\"", shows[3]);
+        Assert.Contains("UIRootFeedBack/ListeningLabel", shows[3]);
+        Assert.Contains("UIRootFeedBack/ContinueNetLabel", shows[4]);
+        Assert.DoesNotContain("ListeningLabel", shows[4]);
     }
 
     [Theory]
