@@ -74,6 +74,7 @@ public class Speech : MonoBehaviour
 	public static GameObject fullSendLabel;
 	public static UILabel fullSendUILabel;
 	private bool isCursorIn=false;
+	private static float animatedAt = -1;
 
 	// Use this for initialization
 	void Start ()
@@ -216,7 +217,12 @@ public class Speech : MonoBehaviour
     {
         ControlCursor();
         WordLimit();
-        SpeechAnimation();
+        // The ripple's state is shared, so it advances once a step, not once for each button's Speech.
+        if (animatedAt != Time.time)
+        {
+            animatedAt = Time.time;
+            SpeechAnimation();
+        }
 	}
 
     //控制光标

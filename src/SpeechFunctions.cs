@@ -193,10 +193,10 @@ public class ClickSayAgainButton : SpeechFunction {
 
 	public void SayAgainExcute() {
 		if (SpeechTagUtil.netState) {
-			// Removes only the first occurrence of the last recognized part; if it is absent, the
-			// text is unchanged. Example: "ab cd ab" less "ab" gives " cd ab".
+			// Removes the last recognized part, which ends the text; if it is absent, the text is
+			// unchanged. Example: "ab cd ab" less "ab" gives "ab cd ".
 			if (SpeechTagUtil.feedBackString.Contains(SpeechTagUtil.partOfString)) {
-				int index = SpeechTagUtil.feedBackString.IndexOf(SpeechTagUtil.partOfString);
+				int index = SpeechTagUtil.feedBackString.LastIndexOf(SpeechTagUtil.partOfString);
 				SpeechTagUtil.feedBackString = SpeechTagUtil.feedBackString 
 					.Remove(index, SpeechTagUtil.partOfString.Length);
 			}
