@@ -36,7 +36,6 @@ public class FileInit : FileSearch
         for (int i = 0; i < FileChooseUtil.gameObjectsAll.Count; i++)
         {
             UITexture movieItemUITexture = FileChooseUtil.gameObjectsItemUITexture[i] as UITexture;
-            Texture texture31 = movieItemUITexture.mainTexture;
             //取到图片这个对象的文件夹绝对路径 替换掉自己的texture 
             if (movieItemUITexture.mainTexture.name.Equals("default"))
             {
@@ -52,9 +51,9 @@ public class FileInit : FileSearch
                         thumbnailLoads.Remove(itemName);
                         if (www.bytes.Length != 0)
                         {
-                            Texture2D texture10 = new Texture2D(0, 0);
-                            texture10.LoadImage(www.bytes);
-                            movieItemUITexture.mainTexture = texture10;
+                            Texture2D texture = new Texture2D(0, 0);
+                            texture.LoadImage(www.bytes);
+                            movieItemUITexture.mainTexture = texture;
                         }
                         www.Dispose();
                     }

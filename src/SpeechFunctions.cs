@@ -310,7 +310,7 @@ public class ReturnStart : SpeechFunction {
 		SpeechTagUtil.count = 0;
 		SpeechTagUtil.countFull = false;
 		SpeechTagUtil.isFirstClick = true;
-		// Layer mask value kept as it stands.
+		// The file list's camera layers again, without the feedback layer.
 		Speech.camera.GetComponent<Camera>().cullingMask = 1591;
 	}
 	
