@@ -12,20 +12,17 @@ public class PlayerBrightnessControl : PlayerKernelControl
   public PlayerBrightnessControl()
   {
     this.initComponent();
-    int screenBrightness = this.getScreenBrightness();
-    this.initBrightnessUI(screenBrightness);
+    this.initBrightnessUI(this.getScreenBrightness());
   }
 
   public override void initComponent()
   {
-    GameObject o1 = GameObject.Find("PlayerCtrlRoot/UIRootChooseLayout/ControlBrightnessIncreaseButton");
-    this.AddComponent(o1);
-    GameObject o2 = GameObject.Find("PlayerCtrlRoot/UIRootChooseLayout/ControlBrightnessReduceButton");
-    this.AddComponent(o2);
+    this.AddComponent(GameObject.Find("PlayerCtrlRoot/UIRootChooseLayout/ControlBrightnessIncreaseButton"));
+    this.AddComponent(GameObject.Find("PlayerCtrlRoot/UIRootChooseLayout/ControlBrightnessReduceButton"));
     // The eight sprites ControlBrightnessLevel1 to ControlBrightnessLevel8 must all exist, or
     // GetComponent throws.
     for (int index = 1; index <= 8; ++index)
-      this.spriteBrightness.Add((object) GameObject.Find("PlayerCtrlRoot/UIRootChooseLayout/ControlBrightnessLevel" + (object) index).GetComponent<UISprite>());
+      this.spriteBrightness.Add(GameObject.Find("PlayerCtrlRoot/UIRootChooseLayout/ControlBrightnessLevel" + index).GetComponent<UISprite>());
   }
 
   private void settingBrightness(int type)
@@ -56,23 +53,23 @@ public class PlayerBrightnessControl : PlayerKernelControl
 
   private int getBrightnessLevelByCurrentValue(int currentBrightnessValue)
   {
-    int num1 = 31;
-    int num2;
+    int step = 31;
+    int level;
     // Exact multiples map directly; others round up, with 1 to 30 giving 1, 40 giving 2 and 255
     // capped at 8.
-    if (currentBrightnessValue % num1 == 0)
-      num2 = currentBrightnessValue / num1;
-    else if (currentBrightnessValue < num1)
+    if (currentBrightnessValue % step == 0)
+      level = currentBrightnessValue / step;
+    else if (currentBrightnessValue < step)
     {
-      num2 = 1;
+      level = 1;
     }
     else
     {
-      num2 = currentBrightnessValue / num1 + 1;
-      if (num2 > 8)
-        num2 = 8;
+      level = currentBrightnessValue / step + 1;
+      if (level > 8)
+        level = 8;
     }
-    return num2;
+    return level;
   }
 
   private int getBrightnessSetValueByCurrentLevel(int currentBrightnessLevel)
@@ -82,19 +79,12 @@ public class PlayerBrightnessControl : PlayerKernelControl
 
   private void setScreenBrightness(int value)
   {
-    CallAndroidUtil.CallStatic("com.miritra.rgbvr.filechoose.PlayerUtils", "setScreenBrightness", new object[2]
-    {
-      CallAndroidUtil.getContext(),
-      (object) value
-    });
+    CallAndroidUtil.CallStatic("com.miritra.rgbvr.filechoose.PlayerUtils", "setScreenBrightness", CallAndroidUtil.getContext(), value);
   }
 
   private int getScreenBrightness()
   {
-    return CallAndroidUtil.CallStatic<int>("com.miritra.rgbvr.filechoose.PlayerUtils", "getScreenBrightness", new object[1]
-    {
-      CallAndroidUtil.getContext()
-    });
+    return CallAndroidUtil.CallStatic<int>("com.miritra.rgbvr.filechoose.PlayerUtils", "getScreenBrightness", CallAndroidUtil.getContext());
   }
 
   public override void callBtn(GameObject goo)

@@ -72,15 +72,15 @@ public class PlayerFunctionControl : PlayerKernelControl
     {
       case "default":
         this.changeButtonOrFrone(this.defaultLayoutFront, this.defaultLayoutBtn);
-        this.player.setPlayType(4);
+        this.player.setPlayType(MediaPlayerCtrlEx.PLAY_MODE_DEFAULT);
         break;
       case "leftRight":
         this.changeButtonOrFrone(this.leftRightLayoutFront, this.leftRightLayoutBtn);
-        this.player.setPlayType(0);
+        this.player.setPlayType(MediaPlayerCtrlEx.PLAY_MODE_LR);
         break;
       case "topDown":
         this.changeButtonOrFrone(this.topDownLayoutFront, this.topDownLayoutBtn);
-        this.player.setPlayType(2);
+        this.player.setPlayType(MediaPlayerCtrlEx.PLAY_MODE_TB);
         break;
     }
   }
@@ -150,18 +150,13 @@ public class PlayerFunctionControl : PlayerKernelControl
   {
     // Persists the path, layout and scene name together; movieType + string.Empty turns a null
     // into an empty string.
-    CallAndroidUtil.Call("com.miritra.rgbvr.SavePlayerModeUtil", "setPlayerMode", new object[3]
-    {
-      (object) Global.path,
-      (object) (Global.movieType + string.Empty),
-      (object) Global.loadName
-    });
+    CallAndroidUtil.Call("com.miritra.rgbvr.SavePlayerModeUtil", "setPlayerMode", Global.path, Global.movieType + string.Empty, Global.loadName);
   }
 
   private void changeButtonOrFrone(GameObject front, GameObject button)
   {
     // Does nothing unless both the fill sprite and the button are present.
-    if (!((Object) front != (Object) null) || !((Object) button != (Object) null))
+    if (front == null || button == null)
       return;
     // All three layout buttons are reset to their "2" sprite and empty fill, so only the chosen
     // button ends up highlighted.
@@ -201,7 +196,7 @@ public class PlayerFunctionControl : PlayerKernelControl
 
   private void changeButtonOrFroneBy360(GameObject front, GameObject button)
   {
-    if (!((Object) front != (Object) null) || !((Object) button != (Object) null))
+    if (front == null || button == null)
       return;
     this.control360ModeOnFront.GetComponent<UISprite>().fillAmount = 0.0f;
     this.control180ModeOnFront.GetComponent<UISprite>().fillAmount = 0.0f;
@@ -337,13 +332,11 @@ public class PlayerFunctionControl : PlayerKernelControl
     if (spriteName.Contains("1"))
     {
       // Toggles the final state digit: "1" becomes "2" and anything else becomes "1".
-      string str = spriteName.Substring(0, spriteName.Length - 1) + "2";
-      goo.GetComponent<UISprite>().spriteName = str;
+      goo.GetComponent<UISprite>().spriteName = spriteName.Substring(0, spriteName.Length - 1) + "2";
     }
     else
     {
-      string str = spriteName.Substring(0, spriteName.Length - 1) + "1";
-      goo.GetComponent<UISprite>().spriteName = str;
+      goo.GetComponent<UISprite>().spriteName = spriteName.Substring(0, spriteName.Length - 1) + "1";
     }
   }
 }

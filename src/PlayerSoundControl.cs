@@ -245,8 +245,8 @@ public class PlayerSoundControl : PlayerKernelControl
     /// </summary>
     private void ChangeGameObjectBG(GameObject goo,int type)
     {
-        UISprite uISprite = goo.GetComponent<UISprite>();
-        string spriteName = uISprite.spriteName;
+        UISprite sprite = goo.GetComponent<UISprite>();
+        string spriteName = sprite.spriteName;
         if (type == 1)
         {
             spriteName = spriteName.Substring(0, spriteName.LastIndexOf("_") + 1) + "select";
@@ -255,6 +255,6 @@ public class PlayerSoundControl : PlayerKernelControl
         {
             spriteName = spriteName.Substring(0, spriteName.LastIndexOf("_") + 1) + "normal";
         }
-        uISprite.spriteName = spriteName;
+        sprite.spriteName = spriteName;
     }
 }
