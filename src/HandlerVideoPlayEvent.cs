@@ -9,8 +9,8 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 {
     public const string key = "FirstLogInCinema";
 
-    private static UISprite uISprite1;
-    private static UISprite uISprite2;
+    private static UISprite cursorBg;
+    private static UISprite cursorSprite;
     
     private bool GazeOnTrigger = false;                                   // to record if trigger is gazed
 
@@ -171,8 +171,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             brightnessLevel1 = GameObject.Find("ControlBrightnessLevel1");
             /******init the controller UI end*******/
 
-            GameObject obj = GameObject.Find("ScreenL");
-            player = obj.GetComponent<MediaPlayerCtrlEx>();
+            player = GameObject.Find("ScreenL").GetComponent<MediaPlayerCtrlEx>();
             player.Load(Global.path);
             GazeOnTrigger = false;
 
@@ -181,8 +180,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             GameObject durationObj = GameObject.Find("UIRootDurationLabel/Container/Label");
             durationLabel = durationObj.GetComponent<UILabel>();
 
-            GameObject tempObj = GameObject.Find("UIRootVideoNameLabel/Container/Label");
-            UILabel tempLabel = tempObj.GetComponent<UILabel>();
+            UILabel videoNameLabel = GameObject.Find("UIRootVideoNameLabel/Container/Label").GetComponent<UILabel>();
 
             string videoName = string.Empty;
             if (Global.path != null)
@@ -201,7 +199,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
                 }
 
             }
-            tempLabel.text = videoName;
+            videoNameLabel.text = videoName;
 
             GameObject sliderObj = GameObject.Find("UIRootSlider/ControlPlayerSlider");
             playSlider = sliderObj.GetComponent<UISlider>();
@@ -250,12 +248,12 @@ public class HandlerVideoPlayEvent : MonoBehaviour
     private void findCtrlGameObj()
     {
         cursor = GameObject.Find("UIRootCursor");
-        uISprite1 = GameObject.Find("UIRootCursor/CursorBg").GetComponent<UISprite>();
+        cursorBg = GameObject.Find("UIRootCursor/CursorBg").GetComponent<UISprite>();
         // The dwell ring starts empty and the inner dot at 0.001 until the panel is first shown.
-        uISprite1.fillAmount = 0.000f;
+        cursorBg.fillAmount = 0.000f;
 
-        uISprite2 = GameObject.Find("UIRootCursor/Sprite").GetComponent<UISprite>();
-        uISprite2.fillAmount = 0.001f;
+        cursorSprite = GameObject.Find("UIRootCursor/Sprite").GetComponent<UISprite>();
+        cursorSprite.fillAmount = 0.001f;
 
         mCtrlPlane = GameObject.Find("CtrlPlane");
         mUIRootSlider = GameObject.Find("UIRootSlider");
@@ -349,13 +347,13 @@ public class HandlerVideoPlayEvent : MonoBehaviour
                 // The dwell ring grows by cursorSpeed each fixed step. At 0.0067 it needs about
                 // 150 steps to reach 1, which is roughly 3 s at a 0.02 s timestep. The selection
                 // fires only when the fill reaches 1.0.
-                uISprite1.fillAmount += cursorSpeed;
-                if (uISprite1.fillAmount >= 1.0f)
+                cursorBg.fillAmount += cursorSpeed;
+                if (cursorBg.fillAmount >= 1.0f)
                 {
                     // The fill and GazeOnTrigger are reset before HandlerEventSelect runs. The
                     // repeatable buttons (brightness and sound) set GazeOnTrigger back to true, so
                     // holding gaze on them repeats the step once per dwell cycle.
-                    uISprite1.fillAmount = 0.000f;
+                    cursorBg.fillAmount = 0.000f;
                     GazeOnTrigger = false;
                     HandlerEventSelect();
                 }
@@ -377,7 +375,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
                 if (distance > 0.1)
                 {
                     GazeOnTrigger = false;
-                    uISprite1.fillAmount = 0.000f;
+                    cursorBg.fillAmount = 0.000f;
                     HandlerEventExit();
                     isExit = false;
                 }
@@ -447,13 +445,13 @@ public class HandlerVideoPlayEvent : MonoBehaviour
         // both at 0.001 rather than 0.
         if (isShow)
         {
-            uISprite1.fillAmount = 0.000f;
-            uISprite2.fillAmount = 1f;
+            cursorBg.fillAmount = 0.000f;
+            cursorSprite.fillAmount = 1f;
         }
         else
         {
-            uISprite1.fillAmount = 0.001f;
-            uISprite2.fillAmount = 0.001f;
+            cursorBg.fillAmount = 0.001f;
+            cursorSprite.fillAmount = 0.001f;
         }
 
         mCtrlPlane.SetActive(isShow);
@@ -657,7 +655,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
     public void OnEnterCallBack()
     {
-        uISprite1.fillAmount = 0.000f;
+        cursorBg.fillAmount = 0.000f;
         // The dwell ring restarts at 0 on every enter. The Enter handler decides whether dwell
         // runs.
         HandlerEventEnter();
@@ -847,30 +845,30 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             isPause = false;
             if (!Global.existtxt)
             {
-                // The tags are tested in this order with a case-sensitive Contains: LR gives 0, RL
-                // gives 1, TB gives 2, BT gives 3, and anything else gives 4. A path holding more
+                // The tags are tested in this order with a case-sensitive Contains: LR, RL, TB, BT,
+                // each giving its play mode, and anything else gives the default. A path holding more
                 // than one tag takes the first match. When Global.existtxt is set, Global.playType
                 // is used instead of the path.
                 if (Global.path.Contains("LR"))
                 {
-                    MediaPlayerCtrlEx.playType = 0;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_LR;
                 }
                 else if (Global.path.Contains("RL"))
                 {
-                    MediaPlayerCtrlEx.playType = 1;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_RL;
                 }
                 else if (Global.path.Contains("TB"))
                 {
-                    MediaPlayerCtrlEx.playType = 2;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_TB;
                 }
                 else if (Global.path.Contains("BT"))
                 {
-                    MediaPlayerCtrlEx.playType = 3;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_BT;
                 }
                 else
                 {
-                    MediaPlayerCtrlEx.playType = 4;
-                    playType = 4;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_DEFAULT;
+                    playType = MediaPlayerCtrlEx.PLAY_MODE_DEFAULT;
                 }
             }
             else
@@ -896,23 +894,23 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             {
                 if (Global.path.Contains("LR"))
                 {
-                    MediaPlayerCtrlEx.playType = 0;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_LR;
                 }
                 else if (Global.path.Contains("RL"))
                 {
-                    MediaPlayerCtrlEx.playType = 1;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_RL;
                 }
                 else if (Global.path.Contains("TB"))
                 {
-                    MediaPlayerCtrlEx.playType = 2;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_TB;
                 }
                 else if (Global.path.Contains("BT"))
                 {
-                    MediaPlayerCtrlEx.playType = 3;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_BT;
                 }
                 else
                 {
-                    MediaPlayerCtrlEx.playType = 4;
+                    MediaPlayerCtrlEx.playType = MediaPlayerCtrlEx.PLAY_MODE_DEFAULT;
                 }
             }
             else
@@ -1110,10 +1108,10 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
         if (this.gameObject.name.Equals("ControlDefaultLayoutButton"))
         {
-            // In these layout checks, 4 counts as the default layout, 0 or 1 as left-right and 2
-            // or 3 as top-down. This matches the values the 360 handlers assign from the path.
+            // In these layout checks, LR or RL counts as left-right and TB or BT as top-down.
+            // This matches the values the 360 handlers assign from the path.
             // Gazing at the layout already in use turns dwell off.
-            if (MediaPlayerCtrlEx.playType != 4)
+            if (MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_DEFAULT)
             {
                 isSelectSameObj = false;
                 GazeOnTrigger = true;
@@ -1127,7 +1125,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
         if (this.gameObject.name.Equals("ControlLeftRightLayoutButton"))
         {
-            if (MediaPlayerCtrlEx.playType != 0 && MediaPlayerCtrlEx.playType != 1)
+            if (MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_LR && MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_RL)
             {
                 isSelectSameObj = false;
                 GazeOnTrigger = true;
@@ -1141,7 +1139,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
         if (this.gameObject.name.Equals("ControlTopDownLayoutButton"))
         {
-            if (MediaPlayerCtrlEx.playType != 2 && MediaPlayerCtrlEx.playType != 3)
+            if (MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_TB && MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_BT)
             {
                 isSelectSameObj = false;
                 GazeOnTrigger = true;
@@ -1159,7 +1157,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             isSelectSameObj = false;
             GazeOnTrigger = true;
             mUIRootVideoSeekLabel.SetActive(true);
-            Vector3 temp = mUIRootVideoSeekLabel.transform.position;
+            Vector3 seekLabelPosition = mUIRootVideoSeekLabel.transform.position;
             float x = gazePoint.transform.position.x;
             // The seek label follows the pointer in x but is clamped so it never goes past the
             // duration label's x position.
@@ -1167,20 +1165,20 @@ public class HandlerVideoPlayEvent : MonoBehaviour
             {
                 x = mUIRootDurationLabel.transform.position.x;
             }
-            mUIRootVideoSeekLabel.transform.position = new Vector3(x, temp.y, temp.z);
+            mUIRootVideoSeekLabel.transform.position = new Vector3(x, seekLabelPosition.y, seekLabelPosition.z);
 
             //change duaration to seek pos
-            GameObject tempObj = GameObject.Find("UIRootVideoSeekLabel/Container/Label");
+            GameObject seekLabelObj = GameObject.Find("UIRootVideoSeekLabel/Container/Label");
 
-            if (tempObj != null)
+            if (seekLabelObj != null)
             {
-                UILabel tempLabel = tempObj.GetComponent<UILabel>();
+                UILabel seekLabel = seekLabelObj.GetComponent<UILabel>();
 
                 // Uses the same percentage as the seek in HandlerEventSelect, so the preview time
                 // matches the position the player jumps to.
                 float percentage = getSliderPercent();
                 int seekPostion = (int)(player.GetDuration() * percentage);
-                tempLabel.text = "至" + millSecondToHourMinuteSecond(seekPostion) + "秒";
+                seekLabel.text = "至" + millSecondToHourMinuteSecond(seekPostion) + "秒";
             }
         }
 
@@ -1263,7 +1261,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
         if (this.gameObject.name.Equals("ControlDefaultLayoutButton"))
         {
-            if (MediaPlayerCtrlEx.playType != 4)
+            if (MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_DEFAULT)
             {
                 GameObject.Find("ControlDefaultLayoutButton").GetComponent<UISprite>().spriteName = "default_layout2";
             }
@@ -1271,7 +1269,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
         if (this.gameObject.name.Equals("ControlLeftRightLayoutButton"))
         {
-            if (MediaPlayerCtrlEx.playType != 0 && MediaPlayerCtrlEx.playType != 1)
+            if (MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_LR && MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_RL)
             {
                 GameObject.Find("ControlLeftRightLayoutButton").GetComponent<UISprite>().spriteName = "left_right_layout2";
             }
@@ -1279,7 +1277,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
 
         if (this.gameObject.name.Equals("ControlTopDownLayoutButton"))
         {
-            if (MediaPlayerCtrlEx.playType != 2 && MediaPlayerCtrlEx.playType != 3)
+            if (MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_TB && MediaPlayerCtrlEx.playType != MediaPlayerCtrlEx.PLAY_MODE_BT)
             {
                 GameObject.Find("ControlTopDownLayoutButton").GetComponent<UISprite>().spriteName = "top_down_layout2";
             }
@@ -1293,19 +1291,19 @@ public class HandlerVideoPlayEvent : MonoBehaviour
     /// </summary>
     private int getBrightnessLevelByCurrentValue(int currentBrightnessValue)
     {
-        int num = 31;
+        int step = 31;
         int result;
-        if (currentBrightnessValue % num == 0)
+        if (currentBrightnessValue % step == 0)
         {
-            result = currentBrightnessValue / num;
+            result = currentBrightnessValue / step;
         }
-        else if (currentBrightnessValue < num)
+        else if (currentBrightnessValue < step)
         {
             result = 1;
         }
         else
         {
-            result = currentBrightnessValue / num + 1;
+            result = currentBrightnessValue / step + 1;
         }
         return result;
     }
@@ -1316,8 +1314,7 @@ public class HandlerVideoPlayEvent : MonoBehaviour
     /// </summary>
     private int getBrightnessSetValueByCurrentLevel(int currentBrightnessLevel)
     {
-        int num = 31;
-        return num * currentBrightnessLevel;
+        return 31 * currentBrightnessLevel;
     }
 
     /// <summary>
@@ -1328,14 +1325,14 @@ public class HandlerVideoPlayEvent : MonoBehaviour
     private int getSoundLevelByCurrentValue(int maxValue, int currentValue)
     {
         int result = 0;
-        int num = maxValue / 10;
-        if (currentValue % num == 0)
+        int singleValue = maxValue / 10;
+        if (currentValue % singleValue == 0)
         {
-            result = currentValue / num;
+            result = currentValue / singleValue;
         }
         else
         {
-            result = currentValue / num + 1;
+            result = currentValue / singleValue + 1;
         }
 
         return result;
@@ -1347,8 +1344,8 @@ public class HandlerVideoPlayEvent : MonoBehaviour
     /// </summary>
     private int getSoundValueByCurrentLevel(int maxValue, int level)
     {
-        int temp = maxValue / 10;
-        return level * temp;
+        int singleValue = maxValue / 10;
+        return level * singleValue;
     }
 
     private int getCurrentSoundValue()
