@@ -108,7 +108,7 @@ public class FileChooseUtil : MonoBehaviour
             }
 
             // Page showPage covers tiles showPage*8 to showPage*8+7, e.g. page 1 is tiles 8 to 15.
-            if (i >= showPage * 8 && i < showPage * 8 + 8)
+            if (i >= showPage * Global.pageSize && i < showPage * Global.pageSize + Global.pageSize)
             {
                 Vector3 postionItem = item.transform.localPosition;
                 // Incoming tiles start 6000 units off to the side they enter from, then tween back
@@ -154,7 +154,7 @@ public class FileChooseUtil : MonoBehaviour
                     isStartAnim = false;
                 });
             }
-            else if (hidePage != 9999 && i >= hidePage * 8 && i < hidePage * 8 + 8)
+            else if (hidePage != 9999 && i >= hidePage * Global.pageSize && i < hidePage * Global.pageSize + Global.pageSize)
             {
                 Vector3 postionItem = item.transform.localPosition;
                 TweenPosition position;
@@ -255,7 +255,7 @@ public class FileChooseUtil : MonoBehaviour
         }
 
         // Eight tiles or fewer fit on one page, so no arrows.
-        if (8 >= gameObjectsAll.Count)
+        if (Global.pageSize >= gameObjectsAll.Count)
         {
             left.SetActive(false);
             right.SetActive(false);
@@ -442,7 +442,7 @@ public class FileChooseUtil : MonoBehaviour
             VideoDB video = fileThumbnails[i - 1] as VideoDB;  //获得电影对象属性实体
             // Positions 1 to 4 of each page form the top row and 5 to 8 the bottom row, e.g. i = 8
             // or 13 goes to the bottom.
-            if (i % 8 == 0 || i % 8 > 4)
+            if (i % Global.pageSize == 0 || i % Global.pageSize > 4)
             {
                 yObj = spacing * -0.6f;
             }
@@ -464,12 +464,12 @@ public class FileChooseUtil : MonoBehaviour
         float zObj = L;
         // The outer columns (1 and 4 of each row) turn 15 degrees inward and sit 0.18 closer than
         // the middle ones.
-        if (i % 8 == 1 || i % 8 == 5)
+        if (i % Global.pageSize == 1 || i % Global.pageSize == 5)
         {
             yRotate = -15f;
             zObj = L - yTest;
         }
-        else if (i % 8 == 4 || i % 8 == 0)
+        else if (i % Global.pageSize == 4 || i % Global.pageSize == 0)
         {
             yRotate = 15f;
             zObj = L - yTest;
@@ -490,11 +490,11 @@ public class FileChooseUtil : MonoBehaviour
         if (video.IsFloder.Equals("true"))
         {
             //是文件夹的position Y减0.03
-            createMovieObject(new Vector3(fristObjX + i % 8 * spacing, yObj - folderDeltaPositionY, zObj), yRotate, video);
+            createMovieObject(new Vector3(fristObjX + i % Global.pageSize * spacing, yObj - folderDeltaPositionY, zObj), yRotate, video);
         }
         else
         {
-            createMovieObject(new Vector3(fristObjX + i % 8 * spacing, yObj, zObj), yRotate, video);
+            createMovieObject(new Vector3(fristObjX + i % Global.pageSize * spacing, yObj, zObj), yRotate, video);
         }
     }
     ///<summary>

@@ -85,13 +85,13 @@ public class FileSearch : MonoBehaviour
             Global.currentPath = videoOne.FileRootPath;
 
             // Rounds up, e.g. 17 results make 3 pages.
-            if (resultCount % 8 == 0)
+            if (resultCount % Global.pageSize == 0)
             {
-                Global.pageCount = resultCount / 8;
+                Global.pageCount = resultCount / Global.pageSize;
             }
             else
             {
-                Global.pageCount = resultCount / 8 + 1;
+                Global.pageCount = resultCount / Global.pageSize + 1;
             }
         }
         else
