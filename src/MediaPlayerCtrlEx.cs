@@ -271,7 +271,7 @@ public class MediaPlayerCtrlEx :MediaPlayerCtrl
             m_objResizeR.transform.localScale = saveR;
             int targetWidth = Screen.width;
             int targetHeight = Screen.height;
-            float ratioTarget = (float)targetHeight / (float)targetWidth;
+            float ratioTarget = (float)targetHeight / targetWidth;
             int imageWidth = Call_GetVideoWidth ();
             int imageHeight = Call_GetVideoHeight ();
             Debug.Log ("Width" + imageWidth);
@@ -284,9 +284,9 @@ public class MediaPlayerCtrlEx :MediaPlayerCtrl
                 // exception.
                 ratioImage = (float)imageHeight / (imageWidth / 2f);
             } else if (playType == PLAY_MODE_TB || playType == PLAY_MODE_BT) {
-                ratioImage = ((float)imageHeight / 2) / (float)imageWidth;
+                ratioImage = ((float)imageHeight / 2) / imageWidth;
             } else {
-                ratioImage = (float)imageHeight / (float)imageWidth;
+                ratioImage = (float)imageHeight / imageWidth;
             }
             Debug.Log ("" + ratioImage);
             // For example, a 1920x1080 screen (0.5625) showing a 4:3 eye image (0.75) gives 0.75,
